@@ -1,0 +1,2729 @@
+using System;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Threading;
+
+internal partial class Module1
+{
+    [FixedAddressValueType]
+    internal static int exitLatch;
+    [FixedAddressValueType]
+    internal static b.Progress appDomainProgress;
+    [FixedAddressValueType]
+    internal static b.Progress shutdownProgress;
+    [FixedAddressValueType]
+    internal static int startupState;
+    [FixedAddressValueType]
+    internal static bool isExiting;
+    [FixedAddressValueType]
+    internal static b.Progress loadProgress;
+    [FixedAddressValueType]
+    internal static b.Progress unloadProgress;
+    [FixedAddressValueType]
+    internal static unsafe delegate*<void>* __onexitend_app_domain;
+    [FixedAddressValueType]
+    internal static unsafe void* moduleHandleToken;
+    [FixedAddressValueType]
+    internal static int lockDepth;
+    [FixedAddressValueType]
+    internal static ulong __exit_list_size_app_domain;
+    [FixedAddressValueType]
+    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+
+    internal static unsafe void* AllocateMemory(ulong _Size, void* _Where)
+    {
+        return _Where;
+    }
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void DestroyString(std.da* _This);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.da* ConstructStringRange(std.da* _Right, std.da* _First, std.da* _Last, uint _Native_dll_reason_phase, std.da* __unnamed004);
+
+    [DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [SuppressUnmanagedCodeSecurity]
+    [SecurityCritical]
+    public static extern unsafe void* DecodePointer(void* _Ptr);
+
+    [DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
+    [SecurityCritical]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* EncodePointer(void* _Ptr);
+
+    internal static unsafe void* @new(ulong __unnamed000, void* _Where, d.__clr_placement_new_t __unnamed002)
+    {
+        return _Where;
+    }
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static extern unsafe bool IosGood(std.ios_base* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int IosFlags(std.ios_base* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe long IosWidth(std.ios_base* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe long IosWidth(std.ios_base* p0, long p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int StreamBufPutChar(std.el* p0, sbyte p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe sbyte IosFill(std.ed* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.el* IosRdbuf(std.ed* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void IosSetState(std.ed* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe long StreamBufPutN(std.el* p0, sbyte* p1, long p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.eb* OstreamFlush(std.eb* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void OstreamSuffix(std.eb* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.eb* IosTie(std.ed* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int BitBlt(HDC__* p0, int p1, int p2, int p3, int p4, HDC__* p5, int p6, int p7, uint p8);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe long DefWindowProcW(HWND__* p0, uint p1, ulong p2, long p3);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void _invalid_parameter_noinfo_noreturn();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void* SelectObject(HDC__* p0, void* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int PostMessageW(HWND__* p0, uint p1, ulong p2, long p3);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int Arc(HDC__* p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7, int p8);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int SetProcessDpiAwarenessContext(DPI_AWARENESS_CONTEXT__* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int GetWindowRect(HWND__* p0, tagRECT* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe HDC__* CreateCompatibleDC(HDC__* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int DestroyWindow(HWND__* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe HDC__* GetDC(HWND__* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int SetWindowPos(HWND__* p0, HWND__* p1, int p2, int p3, int p4, int p5, uint p6);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe HWND__* SetActiveWindow(HWND__* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe HINSTANCE__* GetModuleHandleW(char* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int FillRect(HDC__* p0, tagRECT* p1, HBRUSH__* p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe HWND__* CreateWindowExW(uint p0, char* p1, char* p2, uint p3, int p4, int p5, int p6, int p7, HWND__* p8, HMENU__* p9, HINSTANCE__* p10, void* p11);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern int __CxxQueryExceptionSize();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern int GetSystemMetrics(int p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe ulong SetClassLongPtrW(HWND__* p0, int p1, long p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe ushort RegisterClassExW(tagWNDCLASSEXW* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int ShowWindow(HWND__* p0, int p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern short GetAsyncKeyState(int p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe long DispatchMessageW(tagMSG* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int __CxxDetectRethrow(void* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int CloseHandle(void* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe HFONT__* CreateFontW(int p0, int p1, int p2, int p3, int p4, uint p5, uint p6, uint p7, uint p8, uint p9, uint p10, uint p11, uint p12, char* p13);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int PeekMessageW(tagMSG* p0, HWND__* p1, uint p2, uint p3, uint p4);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern float sqrtf(float p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern uint GetLastError();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void __ExceptionPtrDestroy(void* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void Sleep(uint p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void delete(void* p0, ulong p1);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void* @new(ulong _Size);
+
+    internal static unsafe int GetObject(void* h, int c, void* pv)
+    {
+        return GetObjectW(h, c, pv);
+    }
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int DeleteDC(HDC__* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int TextOutW(HDC__* p0, int p1, int p2, char* p3, int p4);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe uint SetTextColor(HDC__* p0, uint p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int AdjustWindowRect(tagRECT* p0, uint p1, int p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe HWND__* SetFocus(HWND__* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int SetBkMode(HDC__* p0, int p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void* CreateFileW(char* p0, uint p1, uint p2, _SECURITY_ATTRIBUTES* p3, uint p4, uint p5, void* p6);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int TranslateMessage(tagMSG* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int LineTo(HDC__* p0, int p1, int p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe HPEN__* CreatePen(int p0, int p1, uint p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe HICON__* LoadCursorW(HINSTANCE__* p0, char* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void ThrowLengthError(sbyte* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern uint ReadRandomDevice();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void ThrowOutOfRange(sbyte* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static extern bool IsExceptionInFlight();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe HDC__* GetWindowDC(HWND__* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void __ExceptionPtrCopy(void* p0, void* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int GetObjectW(void* p0, int p1, void* p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int MoveToEx(HDC__* p0, int p1, int p2, tagPOINT* p3);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int DeviceIoControl(void* p0, uint p1, void* p2, uint p3, void* p4, uint p5, uint* p6, _OVERLAPPED* p7);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int UnregisterClassA(sbyte* p0, HINSTANCE__* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int SetRect(tagRECT* p0, int p1, int p2, int p3, int p4);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int KillTimer(HWND__* p0, ulong p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int DeleteObject(void* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void PostQuitMessage(int p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe HBRUSH__* CreateSolidBrush(uint p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void* memmove(void* p0, void* p1, ulong p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void* LoadImageW(HINSTANCE__* p0, char* p1, uint p2, int p3, int p4, uint p5);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int InvalidateRect(HWND__* p0, tagRECT* p1, int p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int GradientFill(HDC__* p0, _TRIVERTEX* p1, uint p2, void* p3, uint p4, uint p5);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int ReleaseDC(HWND__* p0, HDC__* p1);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void FreeSized(void* _Ptr, ulong _Bytes);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe HDC__* BeginPaint(HWND__* p0, tagPAINTSTRUCT* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int EndPaint(HWND__* p0, tagPAINTSTRUCT* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void __std_exception_destroy(__std_exception_data* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void* RtlSecureZeroMemory(void* p0, ulong p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.eb* OstreamPut(std.eb* p0, sbyte p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe sbyte IosWiden(std.ed* p0, sbyte p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int RegCloseKey(HKEY__* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int RegQueryInfoKeyW(HKEY__* p0, char* p1, uint* p2, uint* p3, uint* p4, uint* p5, uint* p6, uint* p7, uint* p8, uint* p9, uint* p10, _FILETIME* p11);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void* AllocateBuffer(ulong _Bytes);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int GetMonitorInfoW(HMONITOR__* p0, tagMONITORINFO* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int strcpy_s(sbyte* p0, ulong p1, sbyte* p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int FileTimeToSystemTime(_FILETIME* p0, _SYSTEMTIME* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int QueryDisplayConfig(uint p0, uint* p1, DISPLAYCONFIG_PATH_INFO* p2, uint* p3, DISPLAYCONFIG_MODE_INFO* p4, DISPLAYCONFIG_TOPOLOGY_ID* p5);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.da* MoveString(std.da* _Val);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe CppLoggingInterface.Log.LogTracer* ConstructLogTracer(CppLoggingInterface.Log.LogTracer* _This, std.da* i_logServiceName);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.da* CopyStringValue(std.da* _Val);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void DestroyWideString(std.dk* _First);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.dk* ConstructStringRange(std.dk* _Right, std.dk* _First, std.dk* _Last, uint _Native_dll_reason_phase, std.dk* __unnamed004);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void DestroyStringValue(std.da* _This);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void DestroyLogTracer(CppLoggingInterface.Log.LogTracer* _This);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int RegEnumKeyExW(HKEY__* p0, uint p1, char* p2, uint* p3, uint* p4, char* p5, uint* p6, _FILETIME* p7);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int wcscpy_s(char* p0, ulong p1, char* p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int GetDisplayConfigBufferSizes(uint p0, uint* p1, uint* p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int EnumDisplayDevicesW(char* p0, uint p1, _DISPLAY_DEVICEW* p2, uint p3);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int RegOpenKeyExW(HKEY__* p0, char* p1, uint p2, uint p3, HKEY__** p4);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int _wcsicmp(char* p0, char* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int EnumDisplaySettingsW(char* p0, uint p1, _devicemodeW* p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int RegEnumValueW(HKEY__* p0, uint p1, char* p2, uint* p3, uint* p4, uint* p5, byte* p6, uint* p7);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int CompareFileTime(_FILETIME* p0, _FILETIME* p1);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void FreeBuffer(void* _Ptr);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void** __current_exception_context();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void terminate();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void** __current_exception();
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void* _getFiberPtrId();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void _cexit();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void abort();
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void __security_init_cookie();
+
+    internal static unsafe long DispatchMessage(tagMSG* lpMsg)
+    {
+        return DispatchMessageW(lpMsg);
+    }
+
+    internal static float sqrt(float _Xx)
+    {
+        return sqrtf(_Xx);
+    }
+
+    internal static unsafe void DestroyExceptionPtr(std.exception_ptr* self)
+    {
+        __ExceptionPtrDestroy(self);
+    }
+
+    internal static long MaxStreamSize()
+    {
+        return 9223372036854775807L;
+    }
+
+    internal static unsafe void* AllocateBytes(ulong _Bytes)
+    {
+        return @new(_Bytes);
+    }
+
+    internal static unsafe void ClearContainer(std._Container_base0* self)
+    {
+    }
+
+    internal static unsafe void SwapContainers(std._Container_base0* self, std._Container_base0* other)
+    {
+    }
+
+    internal static unsafe void AllocProxy(std._Container_base0* self, std._Fake_allocator* allocator)
+    {
+    }
+
+    internal static unsafe void AdoptIterator(std._Iterator_base0* self, void* parent)
+    {
+    }
+
+    internal static unsafe std._Iterator_base12* CopyIteratorBase(std._Iterator_base12* self, std._Iterator_base12* _Right)
+    {
+        *(long*)self = *(long*)_Right;
+        return self;
+    }
+
+    internal static unsafe std._Fake_proxy_ptr_impl* ConstructFakeProxy(std._Fake_proxy_ptr_impl* self, std._Fake_allocator* allocator, std._Container_base0* container)
+    {
+        return self;
+    }
+
+    internal static unsafe void ReleaseFakeProxy(std._Fake_proxy_ptr_impl* self)
+    {
+    }
+
+    internal static unsafe Diagnostic.TestEvent* CopyTestEvent(Diagnostic.TestEvent* self, Diagnostic.TestEvent* other)
+    {
+        return self;
+    }
+
+    internal static unsafe Diagnostic.TestEvent* AssignTestEvent(Diagnostic.TestEvent* self, Diagnostic.TestEvent* other)
+    {
+        return self;
+    }
+
+    internal static unsafe uint NextRandom(std.random_device* self)
+    {
+        return ReadRandomDevice();
+    }
+
+    internal static unsafe Diagnostic.TestEvent* ConstructTestEvent(Diagnostic.TestEvent* self)
+    {
+        return self;
+    }
+
+    internal static unsafe ulong RunTestEvent(Diagnostic.TestEvent* self, int number, byte* testData, ushort* results)
+    {
+        return 1uL;
+    }
+
+    internal static unsafe sbyte* GetResultText()
+    {
+        return py;
+    }
+
+    internal static unsafe void CancelTest()
+    {
+        if (gWndHandle != null) {
+            PostMessageW(gWndHandle, 16u, 0uL, 0L);
+            gWndHandle = null;
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsRepairTestCancelled()
+    {
+        return IsTestCancelled;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsRepairTestFailed()
+    {
+        return IsTestFailed;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsIncorrectValueEntered()
+    {
+        return IsIncorrectEntry;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsRepairTestTimeout()
+    {
+        return IsTestTimeout;
+    }
+
+    internal static unsafe void setTimeoutValue(uint timeout)
+    {
+        rr = timeout;
+    }
+
+    internal static unsafe long VesaWindowProc(HWND__* hWnd, uint message, ulong wParam, long lParam)
+    {
+        if (message == 15u) {
+            DrawVesaTestPattern(hWnd);
+        } else if (message == 2u || message == 256u || message == 258u || message == 260u || message == 275u || message == 513u || message == 516u) {
+            DestroyWindow(hWnd);
+            PostQuitMessage(0);
+            return 0L;
+        }
+        return DefWindowProcW(hWnd, message, wParam, lParam);
+    }
+
+    internal static unsafe long SolidTestWindowProc(HWND__* hWnd, uint message, ulong wParam, long lParam)
+    {
+        if (message == 2u || message == 256u || message == 258u || message == 260u || message == 275u || message == 513u || message == 516u) {
+            DestroyWindow(hWnd);
+            PostQuitMessage(0);
+            return 0L;
+        }
+        return DefWindowProcW(hWnd, message, wParam, lParam);
+    }
+
+    internal static byte DisplayPatternTest()
+    {
+        return 1;
+    }
+
+    internal static unsafe void DrawLine(HDC__* hdc, int x1, int y1, int x2, int y2)
+    {
+        MoveToEx(hdc, x1, y1, null);
+        LineTo(hdc, x2, y2);
+    }
+
+    internal static unsafe void DrawRectangles(HDC__* hdc,
+                                               int width_one_rectangle,
+                                               int blue_gradient_end,
+                                               int area_for_each_gradient,
+                                               int right,
+                                               int circle_start_offset,
+                                               int bottom,
+                                               int top_bottom_gap)
+    {
+        HPEN__* framePen = CreatePen(0, 1, 16777215u);
+        double width = width_one_rectangle;
+        int left = (int)(width * 0.25);
+        double gap = top_bottom_gap;
+        double halfGap = gap * 0.5;
+        int top = (int)(blue_gradient_end + area_for_each_gradient - halfGap - 10.0);
+        double rightEdge = right;
+        double halfWidth = width * 0.5;
+        double offset = circle_start_offset;
+        int rightLine = (int)(rightEdge - Math.Ceiling(halfWidth) - offset);
+        int bottomLine = (area_for_each_gradient - 5) * 2 + blue_gradient_end;
+
+        HPEN__* oldPen = (HPEN__*)SelectObject(hdc, framePen);
+        MoveToEx(hdc, left, top, null);
+        LineTo(hdc, rightLine, top);
+        SelectObject(hdc, oldPen);
+        oldPen = (HPEN__*)SelectObject(hdc, framePen);
+        MoveToEx(hdc, left, bottomLine, null);
+        LineTo(hdc, rightLine, bottomLine);
+        SelectObject(hdc, oldPen);
+        oldPen = (HPEN__*)SelectObject(hdc, framePen);
+        MoveToEx(hdc, left, top, null);
+        LineTo(hdc, left, bottomLine);
+        SelectObject(hdc, oldPen);
+        oldPen = (HPEN__*)SelectObject(hdc, framePen);
+        MoveToEx(hdc, rightLine, top, null);
+        LineTo(hdc, rightLine, bottomLine + 1);
+        SelectObject(hdc, oldPen);
+
+        HPEN__* hatchPen = CreatePen(0, 1, 16777215u);
+        int x = rightLine - 2;
+        uint count = 3u;
+        do {
+            SelectObject(hdc, hatchPen);
+            MoveToEx(hdc, x, top, null);
+            LineTo(hdc, x, bottomLine);
+            x -= 2;
+            count--;
+        } while (count > 0u);
+
+        int lineX = rightLine - 7;
+        int spacingX = 7;
+        if (lineX > left + 7) {
+            do {
+                oldPen = (HPEN__*)SelectObject(hdc, hatchPen);
+                int nextX = lineX - spacingX / 2;
+                MoveToEx(hdc, nextX, top, null);
+                LineTo(hdc, nextX, bottomLine);
+                lineX = nextX;
+                spacingX++;
+                SelectObject(hdc, oldPen);
+            } while (lineX > spacingX + left);
+        }
+
+        int secondLeft = (int)(rightEdge - halfWidth - offset + area_for_each_gradient);
+        int secondTop = (int)(bottom * 0.3333 + gap);
+        int secondRight = (int)(secondLeft + area_for_each_gradient + halfGap);
+        int secondBottom = area_for_each_gradient * 2 + blue_gradient_end;
+
+        oldPen = (HPEN__*)SelectObject(hdc, hatchPen);
+        MoveToEx(hdc, secondLeft, secondTop, null);
+        LineTo(hdc, secondLeft, secondBottom);
+        SelectObject(hdc, oldPen);
+        oldPen = (HPEN__*)SelectObject(hdc, hatchPen);
+        MoveToEx(hdc, secondRight, secondTop, null);
+        LineTo(hdc, secondRight, secondBottom);
+        SelectObject(hdc, oldPen);
+        oldPen = (HPEN__*)SelectObject(hdc, hatchPen);
+        MoveToEx(hdc, secondLeft, secondTop, null);
+        LineTo(hdc, secondRight, secondTop);
+        SelectObject(hdc, oldPen);
+        oldPen = (HPEN__*)SelectObject(hdc, hatchPen);
+        MoveToEx(hdc, secondLeft, secondBottom, null);
+        LineTo(hdc, secondRight + 1, secondBottom);
+        SelectObject(hdc, oldPen);
+
+        int y = secondBottom - 2;
+        count = 3u;
+        do {
+            SelectObject(hdc, hatchPen);
+            MoveToEx(hdc, secondLeft, y, null);
+            LineTo(hdc, secondRight, y);
+            y -= 2;
+            count--;
+        } while (count > 0u);
+
+        int lineY = secondBottom - 7;
+        int spacingY = 7;
+        if (lineY > secondTop + 7) {
+            do {
+                oldPen = (HPEN__*)SelectObject(hdc, hatchPen);
+                int nextY = lineY - spacingY / 2;
+                MoveToEx(hdc, secondLeft, nextY, null);
+                LineTo(hdc, secondRight, nextY);
+                lineY = nextY;
+                spacingY++;
+                SelectObject(hdc, oldPen);
+            } while (lineY > spacingY + secondTop);
+        }
+        DeleteObject(hatchPen);
+        DeleteObject(framePen);
+    }
+
+    internal static unsafe std.dl* DecrementIntIterator(std.dl* self)
+    {
+        *(long*)self -= 4L;
+        return self;
+    }
+
+    internal static unsafe std.br* VectorBegin(std.dm* self, std.br* result)
+    {
+        *(long*)result = *(long*)self;
+        return result;
+    }
+
+    internal static unsafe void VectorPushBack(std.dm* self, int* _Val)
+    {
+        bbt(self, _Val);
+    }
+
+    internal static unsafe void DestroyVector(std.dm* self)
+    {
+        azn(self);
+    }
+
+    internal static unsafe std.br* ConstructIntIterator(std.br* self, int* pointer, std._Container_base0* container)
+    {
+        *(long*)self = (long)pointer;
+        return self;
+    }
+
+    internal static unsafe void ReleaseWideStringStorage(std.ew* self)
+    {
+    }
+
+    internal static unsafe void ReleaseStringStorage(std.ex* self)
+    {
+    }
+
+    internal static unsafe void ReleaseWideStringValue(std.fa* self)
+    {
+    }
+
+    internal static unsafe void ReleaseStringValue(std.fb* self)
+    {
+    }
+
+    internal static unsafe std.br* DecrementVectorIterator(std.br* self)
+    {
+        *(long*)self -= 4L;
+        return self;
+    }
+
+    internal static unsafe int* IteratorPointer(std.br* self)
+    {
+        return (int*)*(long*)self;
+    }
+
+    internal static unsafe std.fd* ConstructConstIterator(std.fd* self, int* _Parg, std._Container_base0* _Pvector)
+    {
+        *(long*)self = (long)_Parg;
+        return self;
+    }
+
+    internal static unsafe std.fh* GetWideStringAllocator(std.dk* self)
+    {
+        return (std.fh*)self;
+    }
+
+    internal static unsafe void ReleaseWideStringBuffer(std.fa._Bxty* self)
+    {
+    }
+
+    internal static unsafe std.fi* GetStringAllocator(std.da* self)
+    {
+        return (std.fi*)self;
+    }
+
+    internal static unsafe std.fi* GetStringAllocatorConst(std.da* self)
+    {
+        return (std.fi*)self;
+    }
+
+    internal static unsafe void ReleaseStringBuffer(std.fb._Bxty* self)
+    {
+    }
+
+    internal static unsafe std.fi* CopyStringAllocator(std.fi* self, std.fi* _Al)
+    {
+        return self;
+    }
+
+    internal static int EofValue()
+    {
+        return -1;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool AreEqual(int _Left, int _Right)
+    {
+        return _Left == _Right;
+    }
+
+    [SpecialName]
+    internal static unsafe std.fi* ConstructStringAllocator(std.fi* self, std.fi* other)
+    {
+        return self;
+    }
+
+    internal static unsafe std.fd* DecrementConstIterator(std.fd* self)
+    {
+        *(long*)self -= 4L;
+        return self;
+    }
+
+    internal static unsafe int* ConstIteratorPointer(std.fd* self)
+    {
+        return (int*)*(long*)self;
+    }
+
+    internal static unsafe std.fo* GetIntAllocator(std.dm* self)
+    {
+        return (std.fo*)self;
+    }
+
+    internal static unsafe ulong* MaxOf(ulong* _Left, ulong* _Right)
+    {
+        ulong* result;
+        if ((ulong)(*(long*)_Left) >= *(ulong*)_Right) {
+            result = _Left;
+        } else {
+            result = _Right;
+        }
+        return result;
+    }
+
+    internal static unsafe std.fh* GetWideStringAllocatorFromPair(std.ew* self)
+    {
+        return (std.fh*)self;
+    }
+
+    internal static unsafe void ClearWideStringBuffer(std.fa._Bxty* self)
+    {
+    }
+
+    internal static unsafe std.fi* GetStringAllocatorFromPair(std.ex* self)
+    {
+        return (std.fi*)self;
+    }
+
+    internal static unsafe std.fi* GetStringAllocatorFromPairConst(std.ex* self)
+    {
+        return (std.fi*)self;
+    }
+
+    internal static unsafe void SwapStrings(std.da* self, std.da* _Right)
+    {
+    }
+
+    internal static unsafe void ClearStringBuffer(std.fb._Bxty* self)
+    {
+    }
+
+    internal static unsafe void ResetStringValue(std.fb* self)
+    {
+    }
+
+    internal static unsafe void AssignChar(sbyte* _Left, sbyte* _Right)
+    {
+        *_Left = *_Right;
+    }
+
+    internal static unsafe sbyte* CopyChars(sbyte* _First1, sbyte* _First2, ulong _Count)
+    {
+        memmove(_First1, _First2, _Count);
+        return _First1;
+    }
+
+    internal static unsafe void AssignWideChar(char* _Left, char* _Right)
+    {
+        *(ushort*)_Left = *(ushort*)_Right;
+    }
+
+    internal static unsafe std.fo* GetIntAllocatorFromPair(std.fu* self)
+    {
+        return (std.fo*)self;
+    }
+
+    internal static unsafe void DestroyCharPointerRange(sbyte** _First, sbyte** _Last)
+    {
+    }
+
+    internal static unsafe void SwapInts(int* _Left, int* _Right)
+    {
+        var num = *_Left;
+        *_Left = *_Right;
+        *_Right = num;
+    }
+
+    internal static double Ceiling(int _Left)
+    {
+        return Math.Ceiling(_Left);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IntIteratorsDiffer(std.dl* _Left, std.dl* _Right)
+    {
+        return *(long*)_Left != *(long*)_Right;
+    }
+
+    internal static unsafe std.ga* ForwardValue(std.ga* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe std.da* ForwardString(std.da* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe ulong* MinOf(ulong* _Left, ulong* _Right)
+    {
+        ulong* result;
+        if (*(ulong*)_Right >= (ulong)(*(long*)_Left)) {
+            result = _Left;
+        } else {
+            result = _Right;
+        }
+        return result;
+    }
+
+    internal static ulong ConvertLength(ulong _Len)
+    {
+        return _Len;
+    }
+
+    internal static unsafe std.fi* ForwardStringAllocator(std.fi* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.br* ForwardIterator(std.br* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void DestroyIntRange(int* _First, int* _Last, std.fo* _Al)
+    {
+    }
+
+    internal static unsafe char* ForwardWideChars(char* _Ptr)
+    {
+        return _Ptr;
+    }
+
+    internal static unsafe std.fb* ForwardStringValue(std.fb* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe void ConstructCharPointer(sbyte** _Obj, sbyte** value)
+    {
+        *(long*)_Obj = *(long*)value;
+    }
+
+    internal static unsafe sbyte* ForwardChars(sbyte* _Ptr)
+    {
+        return _Ptr;
+    }
+
+    internal static unsafe void DestroyWideCharPointer(char** _Obj)
+    {
+    }
+
+    internal static unsafe void DestroyCharPointer(sbyte** _Obj)
+    {
+    }
+
+    [SpecialName]
+    internal static unsafe std.fh* ConstructWideStringAllocator(std.fh* self, std.fh* other)
+    {
+        return self;
+    }
+
+    internal static unsafe std.br* ToVectorIterator(std.dl* self)
+    {
+        return (std.br*)self;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool ConstIteratorsDiffer(std.fd* self, std.fd* _Right)
+    {
+        return *(long*)self != *(long*)_Right;
+    }
+
+    internal static unsafe std.fo* ConstructIntAllocator(std.fo* self)
+    {
+        return self;
+    }
+
+    internal static unsafe ulong WideStringMaxSize(std.dk* self)
+    {
+        return 9223372036854775806uL;
+    }
+
+    internal static unsafe std.fh* ConstructWideStringAllocator(std.fh* self)
+    {
+        return self;
+    }
+
+    internal static unsafe ulong StringMaxSize(std.da* self)
+    {
+        return 9223372036854775807uL;
+    }
+
+    internal static unsafe std.fi* ConstructStringAllocator(std.fi* self)
+    {
+        return self;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool ConstIteratorsEqual(std.fd* self, std.fd* _Right)
+    {
+        return *(long*)self == *(long*)_Right;
+    }
+
+    internal static unsafe std.fh* GetWideStringAllocatorConst(std.dk* self)
+    {
+        return (std.fh*)self;
+    }
+
+    internal static unsafe ulong WideAllocatorMaxSize(std.fh* allocator)
+    {
+        return 9223372036854775807uL;
+    }
+
+    internal static unsafe ulong CharAllocatorMaxSize(std.fi* allocator)
+    {
+        return 18446744073709551615uL;
+    }
+
+    internal static unsafe void CompatibleIterators(std.fd* self, std.fd* _Right)
+    {
+    }
+
+    internal static unsafe std.fh* GetWideStringAllocatorFromPairConst(std.ew* self)
+    {
+        return (std.fh*)self;
+    }
+
+    internal static unsafe int* ForwardInt(int* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe sbyte* DereferenceCharPointer(sbyte** _It)
+    {
+        return (sbyte*)*(long*)_It;
+    }
+
+    internal static unsafe int* UnwrapIterator(std.br* _It)
+    {
+        return (int*)*(long*)_It;
+    }
+
+    internal static unsafe int* AddressOfInt(int* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe char* AllocateWideStringCapacity(std.fh* _Al, ulong* _Capacity)
+    {
+        *(long*)_Capacity += 1L;
+        var num = (ulong)(*(long*)_Capacity);
+        var result = AllocateWideChars(_Al, num);
+        *(long*)_Capacity -= 1L;
+        return result;
+    }
+
+    internal static unsafe void ConstructWideCharPointer(char** _Obj, char** value)
+    {
+        *(long*)_Obj = *(long*)value;
+    }
+
+    internal static unsafe std.fi* MoveStringAllocator(std.fi* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe sbyte* AllocateStringCapacity(std.fi* _Al, ulong* _Capacity)
+    {
+        *(long*)_Capacity += 1L;
+        var num = (ulong)(*(long*)_Capacity);
+        void* ptr;
+        if (num >= 4096uL) {
+            ptr = bgo(num);
+        } else if (num != 0uL) {
+            ptr = @new(num);
+        } else {
+            ptr = null;
+        }
+        *(long*)_Capacity -= 1L;
+        return (sbyte*)ptr;
+    }
+
+    internal static unsafe void AssignCharPointer(sbyte** _Obj, sbyte** value)
+    {
+        *(long*)_Obj = *(long*)value;
+    }
+
+    internal static unsafe char** ForwardWideCharPointer(char** _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe sbyte** ForwardCharPointer(sbyte** _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe sbyte** MoveCharPointer(sbyte** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe uint GenerateRandom(std.gq* self)
+    {
+        uint num;
+        do {
+            num = beu(*(long*)self);
+        } while (num > 4294967295u);
+        return num;
+    }
+
+    internal static unsafe uint RandomBelow(std.gq* self, uint _Index)
+    {
+        uint first;
+        do {
+            first = beu(*(long*)self);
+        } while (first > uint.MaxValue);
+        ulong range = _Index;
+        ulong product = first * range;
+        uint low = (uint)product;
+        if (low < _Index) {
+            uint threshold = (uint)(-(int)_Index) % _Index;
+            if (low < threshold) {
+                while (true) {
+                    uint sample = beu(*(long*)self);
+                    if (sample <= uint.MaxValue) {
+                        product = sample * range;
+                        if ((uint)product >= threshold) {
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+        return (uint)(product >> 32);
+    }
+
+    internal static unsafe std.gq* ConstructRandomAdaptor(std.gq* self, std.dp* _Func)
+    {
+        *(long*)self = (long)_Func;
+        return self;
+    }
+
+    internal static unsafe int* IteratorTarget(std.br* self)
+    {
+        return (int*)*(long*)self;
+    }
+
+    internal static unsafe void DestroyVectorRange(std.dm* self, int* first, int* last)
+    {
+    }
+
+    internal static unsafe ulong VectorMaxSize(std.dm* self)
+    {
+        return 4611686018427387903uL;
+    }
+
+    internal static uint FlipSignBit(uint _Uval)
+    {
+        if (_Uval < (uint)int.MaxValue + 1u) {
+            return _Uval + (uint)int.MaxValue + 1u;
+        }
+        return _Uval - ((uint)int.MaxValue + 1u);
+    }
+
+    internal static unsafe ulong RandomProduct(std.gq* self, uint _Index, uint _Niter)
+    {
+        uint num;
+        do {
+            num = beu(*(long*)self);
+        } while (num > (uint)(-1));
+        return (ulong)num * (ulong)_Index;
+    }
+
+    internal static unsafe uint GenerateRandomBits(std.gq* self)
+    {
+        uint num;
+        do {
+            num = beu(*(long*)self);
+        } while (num > 4294967295u);
+        return num;
+    }
+
+    internal static unsafe std.fo* GetIntAllocatorConst(std.dm* self)
+    {
+        return (std.fo*)self;
+    }
+
+    internal static unsafe ulong IntAllocatorMaxSize(std.fo* allocator)
+    {
+        return 4611686018427387903uL;
+    }
+
+    internal static unsafe std.fo* GetIntAllocatorFromPairConst(std.fu* self)
+    {
+        return (std.fo*)self;
+    }
+
+    internal static unsafe void DestroyIteratorRange(std.br* _First, std.br* _Last)
+    {
+    }
+
+    internal static unsafe void ConstructInt(int* _Obj, int* value)
+    {
+        *_Obj = *value;
+    }
+
+    internal static unsafe int* AllocateIntsFor(std.fo* _Al, ulong* _Count)
+    {
+        return AllocateInts(_Al, (ulong)(*(long*)_Count));
+    }
+
+    internal static unsafe int* UnfancyInt(int* _Ptr)
+    {
+        return _Ptr;
+    }
+
+    internal static unsafe void ConstructIntWithAllocator(std.fo* __unnamed000, int* _Ptr, int* value)
+    {
+        *_Ptr = *value;
+    }
+
+    internal static unsafe int* DereferenceIntPointer(int** _It)
+    {
+        return (int*)*(long*)_It;
+    }
+
+    internal static unsafe char* AllocateWideCharsFor(std.fh* _Al, ulong* _Count)
+    {
+        return AllocateWideChars(_Al, (ulong)(*(long*)_Count));
+    }
+
+    internal static unsafe char** MoveWideCharPointer(char** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe sbyte* AllocateCharsFor(std.fi* _Al, ulong* _Count)
+    {
+        var num = (ulong)(*(long*)_Count);
+        void* ptr;
+        if (num >= 4096uL) {
+            ptr = bgo(num);
+        } else if (num != 0uL) {
+            ptr = @new(num);
+        } else {
+            ptr = null;
+        }
+        return (sbyte*)ptr;
+    }
+
+    internal static unsafe sbyte** UnfancyCharPointer(sbyte** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void DestroyRandomAdaptor(std.gs* self)
+    {
+    }
+
+    internal static unsafe int* AllocateInts(std.fo* self, ulong _Count)
+    {
+        if (_Count > 4611686018427387903uL) {
+            awx();
+        }
+        var num = _Count * 4uL;
+        void* ptr;
+        if (num >= 4096uL) {
+            ptr = bgo(num);
+        } else if (num != 0uL) {
+            ptr = @new(num);
+        } else {
+            ptr = null;
+        }
+        return (int*)ptr;
+    }
+
+    internal static unsafe char* AllocateWideChars(std.fh* self, ulong _Count)
+    {
+        if (_Count > 9223372036854775807uL) {
+            awx();
+        }
+        var num = _Count * 2uL;
+        void* ptr;
+        if (num >= 4096uL) {
+            ptr = bgo(num);
+        } else if (num != 0uL) {
+            ptr = @new(num);
+        } else {
+            ptr = null;
+        }
+        return (char*)ptr;
+    }
+
+    internal static unsafe sbyte* AllocateChars(std.fi* self, ulong _Count)
+    {
+        void* ptr;
+        if (_Count >= 4096uL) {
+            ptr = bgo(_Count);
+        } else if (_Count != 0uL) {
+            ptr = @new(_Count);
+        } else {
+            ptr = null;
+        }
+        return (sbyte*)ptr;
+    }
+
+    internal static unsafe std.fi* UnwrapStringAllocator(std.fi* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe int* UnwrapInt(int* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe int* LoadIntPointer(int** _Val)
+    {
+        return (int*)*(long*)_Val;
+    }
+
+    internal static ulong IntBytes(ulong _Count)
+    {
+        if (_Count > 4611686018427387903uL) {
+            awx();
+        }
+        return _Count * 4u;
+    }
+
+    internal static unsafe void* AllocateAligned(ulong _Bytes)
+    {
+        if (_Bytes >= 4096uL) {
+            return bgo(_Bytes);
+        }
+        if (_Bytes != 0uL) {
+            return @new(_Bytes);
+        }
+        return null;
+    }
+
+    internal static ulong WideCharBytes(ulong _Count)
+    {
+        if (_Count > 9223372036854775807uL) {
+            awx();
+        }
+        return _Count * 2u;
+    }
+
+    internal static ulong CharBytes(ulong _Count)
+    {
+        return _Count;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool LessThan(std.ce* self, int* _Left, int* _Right)
+    {
+        return *_Left < *_Right;
+    }
+
+    internal static unsafe int* UnfancyIntPointer(int* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void ConstructIntInPlace(std.fo* __unnamed000, int* _Ptr, int* value)
+    {
+        *_Ptr = *value;
+    }
+
+    internal static unsafe void MedianOfThree(int* _First, int* _Mid, int* _Last, std.ce _Pred)
+    {
+        var mid = *_Mid;
+        var first = *_First;
+        if (mid < first) {
+            var swapped = mid;
+            *_Mid = first;
+            *_First = swapped;
+        }
+        var last = *_Last;
+        if (last < *_Mid) {
+            var swapped = last;
+            *_Last = *_Mid;
+            *_Mid = swapped;
+            first = *_First;
+            if (swapped < first) {
+                *_Mid = first;
+                *_First = swapped;
+            }
+        }
+    }
+
+    internal static unsafe int** ForwardIntPointerPointer(int** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void* @new(ulong __unnamed000, void* _Where, i.__clr_placement_new_t __unnamed002)
+    {
+        return _Where;
+    }
+
+    internal static unsafe string ToManagedString(char* _src, ulong _count)
+    {
+        if (_count > 2147483647uL) {
+            throw new ArgumentOutOfRangeException("Size of string exceeds INT_MAX.");
+        }
+        return new string(_src, 0, (int)_count);
+    }
+
+    [SpecialName]
+    internal static unsafe std.km* AssignAllocator(std.km* self, std.km* other)
+    {
+        return self;
+    }
+
+    internal static unsafe DISPLAYCONFIG_MODE_INFO* ModeInfoData(std.ko* self)
+    {
+        return (DISPLAYCONFIG_MODE_INFO*)*(long*)self;
+    }
+
+    internal static unsafe void DestroyModeInfoVector(std.ko* self)
+    {
+        bin(self);
+    }
+
+    internal static unsafe std.kq* ConstructModeInfoAllocator(std.kq* self)
+    {
+        return self;
+    }
+
+    internal static unsafe DISPLAYCONFIG_PATH_INFO* PathInfoData(std.kr* self)
+    {
+        return (DISPLAYCONFIG_PATH_INFO*)*(long*)self;
+    }
+
+    internal static unsafe void DestroyPathInfoVector(std.kr* self)
+    {
+        bio(self);
+    }
+
+    internal static unsafe std.ks* ConstructPathInfoAllocator(std.ks* self)
+    {
+        return self;
+    }
+
+    internal static unsafe tagRECT* RectAt(std.kt* self, ulong _Pos)
+    {
+        return (tagRECT*)((long)(_Pos * 16uL) + *(long*)self);
+    }
+
+    internal static unsafe void PushRect(std.kt* self, tagRECT* _Val)
+    {
+        bkk(self, _Val);
+    }
+
+    internal static unsafe void DestroyRectVector(std.kt* self)
+    {
+        bip(self);
+    }
+
+    internal static unsafe HMONITOR__** MonitorAt(std.ku* self, ulong _Pos)
+    {
+        return (HMONITOR__**)((long)(_Pos * 8uL) + *(long*)self);
+    }
+
+    internal static unsafe void PushMonitor(std.ku* self, HMONITOR__** _Val)
+    {
+        bkm(self, _Val);
+    }
+
+    internal static unsafe void DestroyMonitorVector(std.ku* self)
+    {
+        biq(self);
+    }
+
+    internal static unsafe sbyte* ReleaseMarshalBuffer(msclr.interop.details.kv* self)
+    {
+        var result = *(long*)self;
+        *(long*)self = 0L;
+        return (sbyte*)result;
+    }
+
+    internal static unsafe sbyte* GetMarshalBuffer(msclr.interop.details.kv* self)
+    {
+        return (sbyte*)*(long*)self;
+    }
+
+    internal static unsafe void FreeMarshalBuffer(msclr.interop.details.kv* self)
+    {
+        FreeBuffer((void*)*(long*)self);
+    }
+
+    internal static unsafe msclr.interop.details.kv* ConstructMarshalBuffer(msclr.interop.details.kv* self, ulong _size)
+    {
+        *(long*)self = (long)AllocateBuffer(_size);
+        return self;
+    }
+
+    internal static unsafe std.jp* ConstructWideStringIterator(std.jp* self, char* pointer, std._Container_base0* container)
+    {
+        *(long*)self = (long)pointer;
+        return self;
+    }
+
+    internal static unsafe std.kx* ConstructWideStringConstIterator(std.kx* self, char* _Parg, std._Container_base0* _Pstring)
+    {
+        *(long*)self = (long)_Parg;
+        return self;
+    }
+
+    internal static unsafe std.fh* CopyWideStringAllocator(std.fh* self, std.fh* _Al)
+    {
+        return self;
+    }
+
+    internal static unsafe std.kq* GetModeInfoAllocator(std.ko* self)
+    {
+        return (std.kq*)self;
+    }
+
+    internal static unsafe std.ks* GetPathInfoAllocator(std.kr* self)
+    {
+        return (std.ks*)self;
+    }
+
+    internal static unsafe std.ky* GetRectAllocator(std.kt* self)
+    {
+        return (std.ky*)self;
+    }
+
+    internal static unsafe std.kz* GetMonitorAllocator(std.ku* self)
+    {
+        return (std.kz*)self;
+    }
+
+    internal static unsafe void SwapWideStrings(std.dk* self, std.dk* _Right)
+    {
+    }
+
+    internal static unsafe void ResetWideStringValue(std.fa* self)
+    {
+    }
+
+    internal static unsafe char* CopyWideChars(char* _First1, char* _First2, ulong _Count)
+    {
+        memmove(_First1, _First2, _Count * 2u);
+        return _First1;
+    }
+
+    internal static unsafe std.kq* GetModeInfoAllocatorFromPair(std.la* self)
+    {
+        return (std.kq*)self;
+    }
+
+    internal static unsafe std.ks* GetPathInfoAllocatorFromPair(std.lb* self)
+    {
+        return (std.ks*)self;
+    }
+
+    internal static unsafe std.ky* GetRectAllocatorFromPair(std.lc* self)
+    {
+        return (std.ky*)self;
+    }
+
+    internal static unsafe std.kz* GetMonitorAllocatorFromPair(std.ld* self)
+    {
+        return (std.kz*)self;
+    }
+
+    internal static unsafe char* UnwrapWideStringIterator(std.jp* _It)
+    {
+        return (char*)*(long*)_It;
+    }
+
+    internal static unsafe void DestroyWideCharPointerRange(char** _First, char** _Last)
+    {
+    }
+
+    internal static unsafe int* MinOf(int* _Left, int* _Right)
+    {
+        int* result;
+        if (*_Right >= *_Left) {
+            result = _Left;
+        } else {
+            result = _Right;
+        }
+        return result;
+    }
+
+    internal static unsafe int CopyName(a.lf* _Destination, sbyte* _Source)
+    {
+        return strcpy_s((sbyte*)_Destination, 128uL, _Source);
+    }
+
+    internal static unsafe DISPLAYCONFIG_MODE_INFO* UnfancyModeInfo(DISPLAYCONFIG_MODE_INFO* _Ptr)
+    {
+        return _Ptr;
+    }
+
+    internal static unsafe DISPLAYCONFIG_PATH_INFO* UnfancyPathInfo(DISPLAYCONFIG_PATH_INFO* _Ptr)
+    {
+        return _Ptr;
+    }
+
+    internal static unsafe std.dk* ForwardWideString(std.dk* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe char* UnfancyWideChars(char* _Ptr)
+    {
+        return _Ptr;
+    }
+
+    internal static unsafe std.fa* ForwardWideStringValue(std.fa* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe std.fh* ForwardWideStringAllocator(std.fh* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void DestroyModeInfoRange(DISPLAYCONFIG_MODE_INFO* _First, DISPLAYCONFIG_MODE_INFO* _Last, std.kq* _Al)
+    {
+    }
+
+    internal static unsafe void DestroyPathInfoRange(DISPLAYCONFIG_PATH_INFO* _First, DISPLAYCONFIG_PATH_INFO* _Last, std.ks* _Al)
+    {
+    }
+
+    internal static unsafe void DestroyRectRange(tagRECT* _First, tagRECT* _Last, std.ky* _Al)
+    {
+    }
+
+    internal static unsafe void DestroyMonitorRange(HMONITOR__** _First, HMONITOR__** _Last, std.kz* _Al)
+    {
+    }
+
+    internal static unsafe void AssignWideCharPointer(char** _Obj, char** value)
+    {
+        *(long*)_Obj = *(long*)value;
+    }
+
+    [SpecialName]
+    internal static unsafe std.kq* ConstructModeInfoAllocator(std.kq* self, std.kq* other)
+    {
+        return self;
+    }
+
+    [SpecialName]
+    internal static unsafe std.ks* ConstructPathInfoAllocator(std.ks* self, std.ks* other)
+    {
+        return self;
+    }
+
+    internal static unsafe void ReleasePathInfoGuard(std.lg* self)
+    {
+        var num = (ulong)(*(long*)self);
+        if (num != 0uL) {
+            bio(num);
+        }
+    }
+
+    internal static unsafe void ReleaseModeInfoGuard(std.lh* self)
+    {
+        var num = (ulong)(*(long*)self);
+        if (num != 0uL) {
+            bin(num);
+        }
+    }
+
+    internal static unsafe void ReserveModeInfos(std.ko* self, ulong _Newcapacity)
+    {
+        if (_Newcapacity > 288230376151711743uL) {
+            blq();
+        }
+        blr(self, _Newcapacity);
+    }
+
+    internal static unsafe void ReservePathInfos(std.kr* self, ulong _Newcapacity)
+    {
+        if (_Newcapacity > 256204778801521550uL) {
+            blt();
+        }
+        blu(self, _Newcapacity);
+    }
+
+    internal static unsafe std.ky* ConstructRectAllocator(std.ky* self)
+    {
+        return self;
+    }
+
+    internal static unsafe std.kz* ConstructMonitorAllocator(std.kz* self)
+    {
+        return self;
+    }
+
+    internal static unsafe char* WideStringIteratorPointer(std.jp* self)
+    {
+        return (char*)*(long*)self;
+    }
+
+    internal static unsafe ulong ModeInfoMaxSize(std.ko* self)
+    {
+        return 288230376151711743uL;
+    }
+
+    internal static unsafe ulong PathInfoMaxSize(std.kr* self)
+    {
+        return 256204778801521550uL;
+    }
+
+    internal static unsafe std.kq* GetModeInfoAllocatorConst(std.ko* self)
+    {
+        return (std.kq*)self;
+    }
+
+    internal static unsafe ulong ModeInfoAllocatorMaxSize(std.kq* allocator)
+    {
+        return 288230376151711743uL;
+    }
+
+    internal static unsafe std.ks* GetPathInfoAllocatorConst(std.kr* self)
+    {
+        return (std.ks*)self;
+    }
+
+    internal static unsafe ulong PathInfoAllocatorMaxSize(std.ks* allocator)
+    {
+        return 256204778801521550uL;
+    }
+
+    internal static unsafe std.kq* GetModeInfoAllocatorFromPairConst(std.la* self)
+    {
+        return (std.kq*)self;
+    }
+
+    internal static unsafe std.ks* GetPathInfoAllocatorFromPairConst(std.lb* self)
+    {
+        return (std.ks*)self;
+    }
+
+    internal static unsafe char* DereferenceWideCharPointer(char** _It)
+    {
+        return (char*)*(long*)_It;
+    }
+
+    internal static unsafe void DestroyWideStringIteratorRange(std.jp* _First, std.jp* _Last)
+    {
+    }
+
+    internal static unsafe char** PassWideCharPointer(char** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void** ForwardVoidPointer(void** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe DisplayDiagEvents.DISPLAY_DEVICE_INFO** ForwardDeviceInfo(DisplayDiagEvents.DISPLAY_DEVICE_INFO** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe ushort* ForwardUShorts(ushort* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.kq* ForwardModeInfoAllocator(std.kq* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.ks* ForwardPathInfoAllocator(std.ks* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe tagRECT* ForwardRect(tagRECT* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe HMONITOR__** ForwardMonitor(HMONITOR__** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.fh* PassWideStringAllocator(std.fh* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe char** RelayWideCharPointer(char** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.fh* RelayWideStringAllocator(std.fh* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe char* PassWideChars(char* _Ptr)
+    {
+        return _Ptr;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool AllocatorsEqual(std.fh* _Lhs, std.fh* _Rhs)
+    {
+        return true;
+    }
+
+    internal static unsafe DISPLAYCONFIG_MODE_INFO* AllocateModeInfosFor(std.kq* _Al, ulong* _Count)
+    {
+        return AllocateModeInfos(_Al, (ulong)(*(long*)_Count));
+    }
+
+    internal static unsafe DISPLAYCONFIG_PATH_INFO* AllocatePathInfosFor(std.ks* _Al, ulong* _Count)
+    {
+        return AllocatePathInfos(_Al, (ulong)(*(long*)_Count));
+    }
+
+    internal static unsafe void ReleaseModeInfoStorage(std.lo* self)
+    {
+    }
+
+    internal static unsafe void ReleasePathInfoStorage(std.lp* self)
+    {
+    }
+
+    internal static unsafe void ReleaseStringGuard(std.lq* self)
+    {
+        var num = (ulong)(*(long*)self);
+        if (num != 0uL) {
+            azv(num);
+        }
+    }
+
+    internal static unsafe DISPLAYCONFIG_MODE_INFO* AllocateModeInfos(std.kq* self, ulong _Count)
+    {
+        if (_Count > 288230376151711743uL) {
+            awx();
+        }
+        var num = _Count * 64uL;
+        void* ptr;
+        if (num >= 4096uL) {
+            ptr = bgo(num);
+        } else if (num != 0uL) {
+            ptr = @new(num);
+        } else {
+            ptr = null;
+        }
+        return (DISPLAYCONFIG_MODE_INFO*)ptr;
+    }
+
+    internal static unsafe DISPLAYCONFIG_PATH_INFO* AllocatePathInfos(std.ks* self, ulong _Count)
+    {
+        if (_Count > 256204778801521550uL) {
+            awx();
+        }
+        var num = _Count * 72uL;
+        void* ptr;
+        if (num >= 4096uL) {
+            ptr = bgo(num);
+        } else if (num != 0uL) {
+            ptr = @new(num);
+        } else {
+            ptr = null;
+        }
+        return (DISPLAYCONFIG_PATH_INFO*)ptr;
+    }
+
+    internal static unsafe void DestroyRectVectorRange(std.kt* self, tagRECT* first, tagRECT* last)
+    {
+    }
+
+    internal static unsafe ulong RectVectorMaxSize(std.kt* self)
+    {
+        return 1152921504606846975uL;
+    }
+
+    internal static unsafe void DestroyMonitorVectorRange(std.ku* self, HMONITOR__** first, HMONITOR__** last)
+    {
+    }
+
+    internal static unsafe ulong MonitorVectorMaxSize(std.ku* self)
+    {
+        return 2305843009213693951uL;
+    }
+
+    internal static unsafe std.ky* GetRectAllocatorConst(std.kt* self)
+    {
+        return (std.ky*)self;
+    }
+
+    internal static unsafe ulong RectAllocatorMaxSize(std.ky* allocator)
+    {
+        return 1152921504606846975uL;
+    }
+
+    internal static unsafe std.kz* GetMonitorAllocatorConst(std.ku* self)
+    {
+        return (std.kz*)self;
+    }
+
+    internal static unsafe ulong MonitorAllocatorMaxSize(std.kz* allocator)
+    {
+        return 2305843009213693951uL;
+    }
+
+    internal static unsafe std.ky* GetRectAllocatorFromPairConst(std.lc* self)
+    {
+        return (std.ky*)self;
+    }
+
+    internal static unsafe std.kz* GetMonitorAllocatorFromPairConst(std.ld* self)
+    {
+        return (std.kz*)self;
+    }
+
+    internal static unsafe tagRECT* AllocateRectsFor(std.ky* _Al, ulong* _Count)
+    {
+        return AllocateRects(_Al, (ulong)(*(long*)_Count));
+    }
+
+    internal static unsafe tagRECT* UnfancyRect(tagRECT* _Ptr)
+    {
+        return _Ptr;
+    }
+
+    internal static unsafe tagRECT* DereferenceRectPointer(tagRECT** _It)
+    {
+        return (tagRECT*)*(long*)_It;
+    }
+
+    internal static unsafe void ConstructMonitorPointer(HMONITOR__** _Obj, HMONITOR__** value)
+    {
+        *(long*)_Obj = *(long*)value;
+    }
+
+    internal static unsafe HMONITOR__** AllocateMonitorsFor(std.kz* _Al, ulong* _Count)
+    {
+        return AllocateMonitors(_Al, (ulong)(*(long*)_Count));
+    }
+
+    internal static unsafe HMONITOR__** UnfancyMonitor(HMONITOR__** _Ptr)
+    {
+        return _Ptr;
+    }
+
+    internal static unsafe void ConstructMonitorInPlace(std.kz* __unnamed000, HMONITOR__** _Ptr, HMONITOR__** value)
+    {
+        *(long*)_Ptr = *(long*)value;
+    }
+
+    internal static unsafe HMONITOR__** DereferenceMonitorPointer(HMONITOR__*** _It)
+    {
+        return (HMONITOR__**)*(long*)_It;
+    }
+
+    internal static unsafe std.fh* MoveWideStringAllocator(std.fh* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static ulong ModeInfoBytes(ulong _Count)
+    {
+        if (_Count > 288230376151711743uL) {
+            awx();
+        }
+        return _Count * 64u;
+    }
+
+    internal static ulong PathInfoBytes(ulong _Count)
+    {
+        if (_Count > 256204778801521550uL) {
+            awx();
+        }
+        return _Count * 72u;
+    }
+
+    internal static unsafe void ReleaseRectStorage(std.lt* self)
+    {
+    }
+
+    internal static unsafe void ReleaseMonitorStorage(std.lu* self)
+    {
+    }
+
+    internal static unsafe tagRECT* AllocateRects(std.ky* self, ulong _Count)
+    {
+        if (_Count > 1152921504606846975uL) {
+            awx();
+        }
+        var num = _Count * 16uL;
+        void* ptr;
+        if (num >= 4096uL) {
+            ptr = bgo(num);
+        } else if (num != 0uL) {
+            ptr = @new(num);
+        } else {
+            ptr = null;
+        }
+        return (tagRECT*)ptr;
+    }
+
+    internal static unsafe HMONITOR__** AllocateMonitors(std.kz* self, ulong _Count)
+    {
+        if (_Count > 2305843009213693951uL) {
+            awx();
+        }
+        var num = _Count * 8uL;
+        void* ptr;
+        if (num >= 4096uL) {
+            ptr = bgo(num);
+        } else if (num != 0uL) {
+            ptr = @new(num);
+        } else {
+            ptr = null;
+        }
+        return (HMONITOR__**)ptr;
+    }
+
+    internal static unsafe DISPLAYCONFIG_MODE_INFO* UnwrapModeInfo(DISPLAYCONFIG_MODE_INFO* _Ptr)
+    {
+        return _Ptr;
+    }
+
+    internal static unsafe DISPLAYCONFIG_PATH_INFO* UnwrapPathInfo(DISPLAYCONFIG_PATH_INFO* _Ptr)
+    {
+        return _Ptr;
+    }
+
+    internal static unsafe tagRECT* ForwardRectValue(tagRECT* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe tagRECT* PassRect(tagRECT* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe tagRECT* LoadRectPointer(tagRECT** _Val)
+    {
+        return (tagRECT*)*(long*)_Val;
+    }
+
+    internal static unsafe HMONITOR__** ForwardMonitorValue(HMONITOR__** _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe HMONITOR__** PassMonitor(HMONITOR__** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe HMONITOR__** LoadMonitorPointer(HMONITOR__*** _Val)
+    {
+        return (HMONITOR__**)*(long*)_Val;
+    }
+
+    internal static ulong RectBytes(ulong _Count)
+    {
+        if (_Count > 1152921504606846975uL) {
+            awx();
+        }
+        return _Count * 16u;
+    }
+
+    internal static ulong MonitorPointerBytes(ulong _Count)
+    {
+        if (_Count > 2305843009213693951uL) {
+            awx();
+        }
+        return _Count * 8u;
+    }
+
+    internal static unsafe tagRECT* RelayRect(tagRECT* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe HMONITOR__** RelayMonitor(HMONITOR__** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void ConstructMonitorValue(std.kz* __unnamed000, HMONITOR__** _Ptr, HMONITOR__** value)
+    {
+        *(long*)_Ptr = *(long*)value;
+    }
+
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [SecurityCritical]
+    internal static unsafe void __ehvec_dtor(void* ptr, ulong size, int count, delegate*<void*, void> destructor)
+    {
+        __ehvec_dtor(ptr, size, (ulong)count, destructor);
+    }
+
+    internal static void ThrowNestedException(Exception innerException, Exception nestedException)
+    {
+        throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+    }
+
+    internal static void ThrowModuleLoadException(string errorMessage)
+    {
+        throw new b.ModuleLoadException(errorMessage);
+    }
+
+    internal static void ThrowModuleLoadException(string errorMessage, Exception innerException)
+    {
+        throw new b.ModuleLoadException(errorMessage, innerException);
+    }
+
+    internal static void RegisterUninitializer(EventHandler handler)
+    {
+        b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool __scrt_is_safe_for_managed_code()
+    {
+        var largeInteger = __scrt_native_dllmain_reason;
+        return largeInteger != 0u && largeInteger != 1u;
+    }
+
+    [SecuritySafeCritical]
+    internal static unsafe int KeepAliveCallback(void* cookie)
+    {
+        GC.KeepAlive(int.MaxValue);
+        return 0;
+    }
+
+    [SecuritySafeCritical]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool NeedsInitialization()
+    {
+        int result;
+        if ((!bqc() || asx) && (!bqd() || atd || __scrt_current_native_startup_state != 0)) {
+            result = 0;
+        } else {
+            result = 1;
+        }
+        return (byte)result != 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsStartupComplete()
+    {
+        return asv;
+    }
+
+    internal static void ResetStartupState()
+    {
+        startupState = 0;
+    }
+
+    internal static void ResetExitLatch()
+    {
+        exitLatch = 0;
+    }
+
+    internal static void ResetExiting()
+    {
+        isExiting = false;
+    }
+
+    internal static void ResetLoadProgress()
+    {
+        loadProgress = b.Progress.NotStarted;
+    }
+
+    internal static void ResetAppDomainProgress()
+    {
+        appDomainProgress = b.Progress.NotStarted;
+    }
+
+    internal static void ResetUnloadProgress()
+    {
+        unloadProgress = b.Progress.NotStarted;
+    }
+
+    internal static void ResetShutdownProgress()
+    {
+        shutdownProgress = b.Progress.NotStarted;
+    }
+
+    [SecuritySafeCritical]
+    internal static unsafe void InitializeDefaultDomain(b.LanguageSupport* self)
+    {
+        SetErrorMessage((mo*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        bqg();
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void RegisterUnloadEvents(b.LanguageSupport* self)
+    {
+        SetErrorMessage((mo*)self, "The C++ module failed to load during registration for the unload events.\n");
+        RegisterUninitializer(OnAppDomainUnload);
+    }
+
+    [SecurityCritical]
+    internal static void RunAppExitCallback()
+    {
+        _app_exit_callback();
+    }
+
+    [SecurityCritical]
+    internal static unsafe int OnExitCleanup(void* cookie)
+    {
+        _exit_callback();
+        asx = false;
+        if (ata) {
+            _cexit();
+            __scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
+            ata = false;
+        }
+        atd = false;
+        return 0;
+    }
+
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [PrePrepareMethod]
+    [SecurityCritical]
+    internal static void OnAppDomainUnload(object sender, EventArgs e)
+    {
+        if (startupState == 0 || Interlocked.Exchange(ref exitLatch, 1) != 0) {
+            return;
+        }
+        var flag = Interlocked.Decrement(ref asy) == 0;
+        RunAppExitCallback();
+        if (flag) {
+            bqx();
+        }
+    }
+
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static unsafe void CleanupOnLoadFailure(b.LanguageSupport* self, Exception innerException)
+    {
+        try {
+            var flag = Interlocked.Decrement(ref asy) == 0;
+            RunAppExitCallback();
+            if (flag) {
+                bqx();
+            }
+        } catch (Exception nestedException) {
+            ThrowNestedException(innerException, nestedException);
+        }
+    }
+
+    [SecurityCritical]
+    internal static unsafe b.LanguageSupport* ConstructLanguageSupport(b.LanguageSupport* self)
+    {
+        AllocHandle((mo*)self);
+        return self;
+    }
+
+    [SecurityCritical]
+    internal static unsafe void DestroyLanguageSupport(b.LanguageSupport* self)
+    {
+        FreeHandle((mo*)self);
+    }
+
+    [DebuggerStepThrough]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [SecurityCritical]
+    internal static unsafe void LoadCppModule(b.LanguageSupport* self)
+    {
+        bool flag = false;
+        try {
+            SetErrorMessage((mo*)self, "The C++ module failed to load.\n");
+            try {
+            } finally {
+                Interlocked.Increment(ref asy);
+                flag = true;
+            }
+            bqu(self);
+        } catch (Exception innerException) {
+            if (flag) {
+                CleanupOnLoadFailure(self, innerException);
+            }
+            ThrowModuleLoadException(GetErrorMessage((mo*)self), innerException);
+        }
+    }
+
+    [SecuritySafeCritical]
+    internal static unsafe string GetErrorMessage(mo* self)
+    {
+        var handle = GCHandle.FromIntPtr(new IntPtr(*(long*)self));
+        return (string)handle.Target;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe mo* SetErrorMessage(mo* self, string t)
+    {
+        var handle = GCHandle.FromIntPtr(new IntPtr(*(long*)self));
+        handle.Target = t;
+        return self;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void FreeHandle(mo* self)
+    {
+        var handle = GCHandle.FromIntPtr(new IntPtr(*(long*)self));
+        handle.Free();
+        *(long*)self = 0L;
+    }
+
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    internal static unsafe mo* AllocHandle(mo* self)
+    {
+        *(long*)self = (long)GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        return self;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe ValueType GetModuleToken()
+    {
+        if (moduleHandleToken == null) {
+            return null;
+        }
+        var value = new IntPtr(moduleHandleToken);
+        return (ValueType)GCHandle.FromIntPtr(value);
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void SetModuleToken(object value)
+    {
+        moduleHandleToken = null;
+        brj(value);
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool HasHandle()
+    {
+        return brk() != null;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static void IncrementLockDepth()
+    {
+        if (!HasHandle()) {
+            SetModuleToken(new object());
+            lockDepth = 0;
+        }
+        lockDepth++;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static void DecrementLockDepth()
+    {
+        lockDepth--;
+        if (lockDepth == 0) {
+            brl();
+        }
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static void EnterLock()
+    {
+        Monitor.Enter(brk());
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static void ExitLock()
+    {
+        Monitor.Exit(brk());
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool TryEnterLock()
+    {
+        var result = false;
+        if (HasHandle()) {
+            EnterLock();
+            result = true;
+        }
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool TryExitLock()
+    {
+        var result = false;
+        if (HasHandle()) {
+            ExitLock();
+            result = true;
+        }
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IncrementAndCheck()
+    {
+        IncrementLockDepth();
+        return HasHandle();
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void ReleaseLockReference()
+    {
+        DecrementLockDepth();
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe int _initatexit_m()
+    {
+        bool flag = true;
+        int result = 0;
+        if (IncrementAndCheck() == flag) {
+            IntPtr intPtr = Marshal.AllocHGlobal(256);
+            aux = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            avb = aux;
+            auy = 32uL;
+            result = 1;
+        }
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe int _initatexit_app_domain()
+    {
+        bool expected = true;
+        if (IncrementAndCheck() == expected) {
+            IntPtr intPtr = Marshal.AllocHGlobal(256);
+            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            __onexitend_app_domain = __onexitbegin_app_domain;
+            __exit_list_size_app_domain = 32uL;
+        }
+        return 1;
+    }
+
+    [DebuggerStepThrough]
+    internal static ModuleHandle GetThisModuleHandle()
+    {
+        return typeof(b.ThisModule).Module.ModuleHandle;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
+    {
+        var functionPointer = GetThisModuleHandle().ResolveMethodHandle((int)(nint)methodToken).GetFunctionPointer();
+        return (delegate*<void*>)functionPointer.ToPointer();
+    }
+}

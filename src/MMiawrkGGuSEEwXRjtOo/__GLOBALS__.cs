@@ -1,0 +1,1016 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Security;
+using System.Threading;
+
+namespace vc.cppcli.attributes.d
+{
+	[AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+	internal class CppInlineNamespaceAttribute : System.Attribute
+	{
+		public CppInlineNamespaceAttribute(string name)
+		{
+		}
+	}
+}
+namespace std
+{
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 16)]
+	internal struct exception_ptr
+	{
+		private long data;
+
+		[SpecialName]
+		public static unsafe void Destroy(exception_ptr* pointer)
+		{
+			Module1.__ExceptionPtrDestroy(pointer);
+		}
+	}
+}
+namespace vc.cppcli.attributes.i
+{
+	[AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+	internal class CppInlineNamespaceAttribute : System.Attribute
+	{
+		public CppInlineNamespaceAttribute(string name)
+		{
+		}
+	}
+}
+namespace msclr.interop
+{
+	internal class context_node_base
+	{
+		public static bool _Needs_Context = true;
+	}
+	internal class NativeBufferHandle : context_node_base, IDisposable
+	{
+		private unsafe sbyte* _ptr;
+
+		private unsafe void ReleaseBuffer()
+		{
+			Module1.bso(_ptr);
+			GC.KeepAlive(this);
+		}
+
+		private unsafe void ReleaseBufferOnFinalize()
+		{
+			Module1.bso(_ptr);
+			GC.KeepAlive(this);
+		}
+
+		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				Module1.bso(_ptr);
+				GC.KeepAlive(this);
+			}
+			else
+			{
+				ReleaseBufferOnFinalize();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(disposing: true);
+			GC.SuppressFinalize(this);
+			GC.KeepAlive(this);
+		}
+	}
+	internal partial class UnicodeBufferMarshaler : context_node_base, IDisposable
+	{
+		private nint _ip;
+
+		public unsafe UnicodeBufferMarshaler(char** _to_object, string _from_object)
+		{
+			nint intPtr = Marshal.StringToHGlobalUni(_from_object);
+			_ip = intPtr;
+			*_to_object = (char*)_ip.ToPointer();
+			GC.KeepAlive(this);
+		}
+
+		private void ReleaseBuffer()
+		{
+			cce();
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				cce();
+			}
+			else
+			{
+				cce();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(disposing: true);
+			GC.SuppressFinalize(this);
+			GC.KeepAlive(this);
+		}
+	}
+	internal class marshal_context : IDisposable
+	{
+		internal readonly LinkedList<object> _clean_up_list = new LinkedList<object>();
+
+		private void CleanUp()
+		{
+			LinkedList<object>.Enumerator enumerator = _clean_up_list.GetEnumerator();
+			if (enumerator.MoveNext())
+			{
+				do
+				{
+					if (enumerator.Current is IDisposable disposable)
+					{
+						disposable.Dispose();
+					}
+				}
+				while (enumerator.MoveNext());
+			}
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				CleanUp();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(disposing: true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}
+namespace DisplayDiagEvents
+{
+	public class DisplayDiagWrapper : IDisposable
+	{
+		public unsafe Diagnostic.TestEvent* DisplayTest;
+
+		public ushort displayCount;
+
+		public ushort ActiveIndex;
+
+		public unsafe DISPLAY_DEVICE_INFO* displayInfo;
+
+		public string TestResults;
+
+		public unsafe DisplayDiagWrapper()
+		{
+			Diagnostic.TestEvent* ptr = (Diagnostic.TestEvent*)Module1.@new(1ul);
+			bool flag = false;
+			Diagnostic.TestEvent* displayTest;
+			try
+			{
+				if (ptr != null)
+				{
+					displayTest = Module1.ayj(ptr);
+					flag = true;
+				}
+				else
+				{
+					displayTest = null;
+					flag = true;
+				}
+			}
+			finally
+			{
+				if (!flag)
+				{
+					Module1.delete(ptr, 1ul);
+				}
+			}
+			DisplayTest = displayTest;
+			TestResults = "";
+			displayCount = 0;
+			ActiveIndex = 0;
+			displayInfo = null;
+		}
+
+		private unsafe void ReleaseResources()
+		{
+			Diagnostic.TestEvent* displayTest = DisplayTest;
+			if (displayTest != null)
+			{
+				Module1.delete(displayTest, 1ul);
+				DisplayTest = null;
+			}
+			DISPLAY_DEVICE_INFO* dSPLAY_DEVICE_INFO = displayInfo;
+			if (dSPLAY_DEVICE_INFO != null)
+			{
+				Module1.bso(dSPLAY_DEVICE_INFO);
+				displayInfo = null;
+				displayCount = 0;
+			}
+		}
+
+		public void TimeoutValue(uint timeout)
+		{
+			Module1.setTimeoutValue(timeout);
+			GC.KeepAlive(this);
+		}
+
+		public void SetCancel([MarshalAs(UnmanagedType.U1)] bool flag)
+		{
+			if (flag)
+			{
+				Module1.CancelTest();
+			}
+			GC.KeepAlive(this);
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool GetRepairCancel()
+		{
+			bool result = Module1.IsRepairTestCancelled();
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool GetRepairFailed()
+		{
+			bool result = Module1.IsRepairTestFailed();
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool GetIncorrectEntry()
+		{
+			bool result = Module1.IsIncorrectValueEntered();
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool GetRepairTimeout()
+		{
+			bool result = Module1.IsRepairTestTimeout();
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public void SetTestResult([MarshalAs(UnmanagedType.U1)] bool result)
+		{
+			if (result)
+			{
+				TestResults = "Display Test Passed";
+			}
+			else
+			{
+				TestResults = "Display Test Failed";
+			}
+		}
+
+		public void SetActiveDisplayIndex(ushort Index)
+		{
+			ActiveIndex = Index;
+		}
+
+		public ushort GetActiveDisplayIndex()
+		{
+			return ActiveIndex;
+		}
+
+		public int GetDisplayCount()
+		{
+			return displayCount;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				ReleaseResources();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(disposing: true);
+			GC.SuppressFinalize(this);
+			GC.KeepAlive(this);
+		}
+	}
+}
+namespace vc.cppcli.attributes.f
+{
+	[AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+	internal class CppInlineNamespaceAttribute : System.Attribute
+	{
+		public CppInlineNamespaceAttribute(string name)
+		{
+		}
+	}
+}
+namespace vc.cppcli.attributes.e
+{
+	[AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+	internal class CppInlineNamespaceAttribute : System.Attribute
+	{
+		public CppInlineNamespaceAttribute(string name)
+		{
+		}
+	}
+}
+namespace vc.cppcli.attributes.j
+{
+	[AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+	internal class CppInlineNamespaceAttribute : System.Attribute
+	{
+		public CppInlineNamespaceAttribute(string name)
+		{
+		}
+	}
+}
+namespace vc.cppcli.attributes.l
+{
+	[AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+	internal class CppInlineNamespaceAttribute : System.Attribute
+	{
+		public CppInlineNamespaceAttribute(string name)
+		{
+		}
+	}
+}
+namespace b
+{
+	[Serializable]
+	internal class Exception : System.Exception
+	{
+		protected Exception(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+
+		public Exception(string message, System.Exception innerException)
+			: base(message, innerException)
+		{
+		}
+
+		public Exception(string message)
+			: base(message)
+		{
+		}
+	}
+	[Serializable]
+	internal class ModuleLoadException : System.Exception
+	{
+		public const string Nested = "A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n";
+
+		protected ModuleLoadException(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+
+		public ModuleLoadException(string message, System.Exception innerException)
+			: base(message, innerException)
+		{
+		}
+
+		public ModuleLoadException(string message)
+			: base(message)
+		{
+		}
+	}
+	[Serializable]
+	internal class ModuleLoadExceptionHandlerException : ModuleLoadException
+	{
+		private const string formatString = "\n{0}: {1}\n--- Start of primary exception ---\n{2}\n--- End of primary exception ---\n\n--- Start of nested exception ---\n{3}\n--- End of nested exception ---\n";
+
+		private System.Exception nestedException;
+
+		protected ModuleLoadExceptionHandlerException(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			string name = "NestedException";
+			NestedException = (System.Exception)info.GetValue(name, typeof(System.Exception));
+			GC.KeepAlive(this);
+		}
+
+		public ModuleLoadExceptionHandlerException(string message, System.Exception innerException, System.Exception nestedException)
+			: base(message, innerException)
+		{
+			NestedException = nestedException;
+		}
+
+		public System.Exception NestedException
+		{
+			get
+			{
+				return nestedException;
+			}
+			set
+			{
+				nestedException = value;
+			}
+		}
+
+		public override string ToString()
+		{
+			string text;
+			if (base.InnerException != null)
+			{
+				text = ((object)base.InnerException).ToString();
+			}
+			else
+			{
+				text = string.Empty;
+			}
+			string text2;
+			if (NestedException != null)
+			{
+				text2 = ((object)NestedException).ToString();
+			}
+			else
+			{
+				text2 = string.Empty;
+			}
+			string text4;
+			if (base.Message != null)
+			{
+				text4 = base.Message;
+			}
+			else
+			{
+				text4 = string.Empty;
+			}
+			string text5;
+			if (text != null)
+			{
+				text5 = text;
+			}
+			else
+			{
+				text5 = string.Empty;
+			}
+			string text6;
+			if (text2 != null)
+			{
+				text6 = text2;
+			}
+			else
+			{
+				text6 = string.Empty;
+			}
+			object[] args = new object[4]
+			{
+				GetType(),
+				text4,
+				text5,
+				text6
+			};
+			string result = string.Format("\n{0}: {1}\n--- Start of primary exception ---\n{2}\n--- End of primary exception ---\n\n--- Start of nested exception ---\n{3}\n--- End of nested exception ---\n", args);
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		[SecurityCritical]
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			System.Exception nestedException = NestedException;
+			info.AddValue("NestedException", nestedException, typeof(System.Exception));
+			GC.KeepAlive(this);
+		}
+	}
+	internal class ModuleUninitializer : Stack
+	{
+		private static object @lock;
+
+		internal static ModuleUninitializer _ModuleUninitializer;
+
+		[SecuritySafeCritical]
+		internal void AddHandler(EventHandler handler)
+		{
+			bool lockTaken = false;
+			System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+			try
+			{
+				System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+				Monitor.Enter(@lock, ref lockTaken);
+				System.Runtime.CompilerServices.RuntimeHelpers.PrepareDelegate(handler);
+				Push(handler);
+			}
+			finally
+			{
+				if (lockTaken)
+				{
+					Monitor.Exit(@lock);
+				}
+			}
+		}
+
+		[SecurityCritical]
+		static ModuleUninitializer()
+		{
+			@lock = new object();
+			_ModuleUninitializer = new ModuleUninitializer();
+		}
+
+		[SecuritySafeCritical]
+		private ModuleUninitializer()
+		{
+			EventHandler value = SingletonDomainUnload;
+			AppDomain.CurrentDomain.DomainUnload += value;
+			AppDomain.CurrentDomain.ProcessExit += value;
+		}
+
+		[SecurityCritical]
+		[PrePrepareMethod]
+		private void SingletonDomainUnload(object source, EventArgs arguments)
+		{
+			bool lockTaken = false;
+			System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+			try
+			{
+				System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+				Monitor.Enter(@lock, ref lockTaken);
+				System.Collections.IEnumerator enumerator = GetEnumerator();
+				try
+				{
+					while (enumerator.MoveNext())
+					{
+						((EventHandler)enumerator.Current)(source, arguments);
+					}
+				}
+				finally
+				{
+					IDisposable disposable = enumerator as IDisposable;
+					if (disposable != null)
+					{
+						disposable.Dispose();
+					}
+				}
+			}
+			finally
+			{
+				if (lockTaken)
+				{
+					Monitor.Exit(@lock);
+				}
+			}
+		}
+	}
+	[Serializable]
+	internal class OpenMPWithMultipleAppdomainsException : System.Exception
+	{
+		protected OpenMPWithMultipleAppdomainsException(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+
+		public OpenMPWithMultipleAppdomainsException()
+		{
+		}
+	}
+}
+namespace vc.cppcli.attributes.k
+{
+	[AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+	internal class CppInlineNamespaceAttribute : System.Attribute
+	{
+		public CppInlineNamespaceAttribute(string name)
+		{
+		}
+	}
+}
+namespace vc.cppcli.attributes.g
+{
+	[AttributeUsage(System.AttributeTargets.Assembly, AllowMultiple = true)]
+	internal class CppInlineNamespaceAttribute : System.Attribute
+	{
+		public CppInlineNamespaceAttribute(string name)
+		{
+		}
+	}
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 35)]
+[UnsafeValueType]
+internal struct NativeBlock35
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 36)]
+[UnsafeValueType]
+internal struct NativeBlock36
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 37)]
+[UnsafeValueType]
+internal struct NativeBlock37
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 38)]
+[UnsafeValueType]
+internal struct NativeBlock38
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 39)]
+[UnsafeValueType]
+internal struct NativeBlock39
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 40)]
+[UnsafeValueType]
+internal struct NativeBlock40
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 41)]
+[UnsafeValueType]
+internal struct NativeBlock41
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 42)]
+[UnsafeValueType]
+internal struct NativeBlock42
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 43)]
+[UnsafeValueType]
+internal struct NativeBlock43
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 44)]
+[UnsafeValueType]
+internal struct NativeBlock44
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 45)]
+[UnsafeValueType]
+internal struct NativeBlock45
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 47)]
+[UnsafeValueType]
+internal struct NativeBlock47
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 49)]
+[UnsafeValueType]
+internal struct NativeBlock49
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 50)]
+[UnsafeValueType]
+internal struct NativeBlock50
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 51)]
+[UnsafeValueType]
+internal struct NativeBlock51
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 52)]
+[UnsafeValueType]
+internal struct NativeBlock52
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 20)]
+internal struct NativeBlock20A
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 28)]
+internal struct NativeBlock28A
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 36)]
+internal struct NativeBlock36A
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 44)]
+internal struct NativeBlock44A
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 20)]
+internal struct NativeBlock20B
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 28)]
+internal struct NativeBlock28B
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 36)]
+internal struct NativeBlock36B
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 44)]
+internal struct NativeBlock44B
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 12)]
+internal struct NativeBlock12
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 64)]
+internal struct DISPLAYCONFIG_MODE_INFO
+{
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Explicit, Size = 48)]
+	[UnsafeValueType]
+	internal struct ModeInfoStorage
+	{
+		[FieldOffset(0)]
+		private long data;
+	}
+
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 72)]
+[UnsafeValueType]
+internal struct DISPLAYCONFIG_PATH_INFO
+{
+	private int data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct DPI_AWARENESS_CONTEXT__
+{
+	private int data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 64)]
+internal struct EHExceptionRecord
+{
+	[NativeCppClass]
+	[CLSCompliant(false)]
+	[StructLayout(LayoutKind.Sequential, Size = 32)]
+	public struct EHParameters
+	{
+		private long data;
+	}
+
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct HBITMAP__
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct HBRUSH__
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct HDC__
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct HFONT__
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct HICON__
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct HINSTANCE__
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct HKEY__
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct HMENU__
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct HMONITOR__
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct HPEN__
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct HWND__
+{
+	private int data;
+}
+
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal struct ICLRRuntimeHost
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal struct ICorRuntimeHost
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal struct IUnknown
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 48)]
+internal struct MONITOR_INFO
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal struct PackedValue
+{
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Explicit, Size = 8)]
+	internal struct ValueUnion
+	{
+		[FieldOffset(0)]
+		private int data;
+
+		[NativeCppClass]
+		[StructLayout(LayoutKind.Sequential, Size = 8)]
+		internal struct FloatComponentX
+		{
+			private float value;
+		}
+
+		[NativeCppClass]
+		[StructLayout(LayoutKind.Sequential, Size = 8)]
+		internal struct FloatComponentY
+		{
+			private float value;
+		}
+
+		[NativeCppClass]
+		[StructLayout(LayoutKind.Sequential, Size = 8)]
+		internal struct FloatComponentZ
+		{
+			private float value;
+		}
+	}
+
+	private int data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+internal struct _CUSTOM_SYSTEM_EVENT_TRIGGER_CONFIG
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+internal struct _Collvec
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 32)]
+internal struct _Ctypevec
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 44)]
+[UnsafeValueType]
+internal struct _Cvtvec
+{
+	private int data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+[UnsafeValueType]
+internal struct _DEVICE_DATA_SET_RANGE
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 28)]
+[UnsafeValueType]
+internal struct _DEVICE_DSM_DEFINITION
+{
+	private int data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 28)]
+[UnsafeValueType]
+internal struct _DEVICE_MANAGE_DATA_SET_ATTRIBUTES
+{
+	private int data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 36)]
+[UnsafeValueType]
+internal struct _DEVICE_MANAGE_DATA_SET_ATTRIBUTES_OUTPUT
+{
+	private int data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 840)]
+[UnsafeValueType]
+internal struct _DISPLAY_DEVICEW
+{
+	private int data;
+}
