@@ -32,6 +32,326 @@ namespace std
 			Module1.__ExceptionPtrDestroy(pointer);
 		}
 	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct _Container_base0
+	{
+		private byte data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct _Fake_allocator
+	{
+		private byte data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct _Fake_proxy_ptr_impl
+	{
+		private byte data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct _Iterator_base0
+	{
+		private byte data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 16)]
+	internal struct _Iterator_base12
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct random_device
+	{
+		private byte data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 72)]
+	internal struct ios_base
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct br
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct ce
+	{
+		private byte data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 32)]
+	internal struct da
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 32)]
+	internal struct dk
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct dl
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 24)]
+	internal struct dm
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct dp
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct eb
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct ed
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct el
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 32)]
+	internal struct ew
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 32)]
+	internal struct ex
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct fd
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct fh
+	{
+		private byte data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct fi
+	{
+		private byte data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct fo
+	{
+		private byte data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 24)]
+	internal struct fu
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct ga
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct gq
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct gs
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct jp
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct km
+	{
+		private byte data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 24)]
+	internal struct ko
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct kq
+	{
+		private byte data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 24)]
+	internal struct kr
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct ks
+	{
+		private byte data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 24)]
+	internal struct kt
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 24)]
+	internal struct ku
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct kx
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct ky
+	{
+		private byte data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct kz
+	{
+		private byte data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 24)]
+	internal struct la
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 24)]
+	internal struct lb
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 24)]
+	internal struct lc
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 24)]
+	internal struct ld
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct lg
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct lh
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct lo
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct lp
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct lq
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct lt
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct lu
+	{
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 32)]
+	internal struct fa
+	{
+		[NativeCppClass]
+		[StructLayout(LayoutKind.Sequential, Size = 16)]
+		internal struct _Bxty
+		{
+			private long data;
+		}
+
+		private long data;
+	}
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 32)]
+	internal struct fb
+	{
+		[NativeCppClass]
+		[StructLayout(LayoutKind.Sequential, Size = 16)]
+		internal struct _Bxty
+		{
+			private long data;
+		}
+
+		private long data;
+	}
 }
 namespace vc.cppcli.attributes.i
 {
@@ -55,13 +375,13 @@ namespace msclr.interop
 
 		private unsafe void ReleaseBuffer()
 		{
-			Module1.bso(_ptr);
+			Module1.FreeBuffer(_ptr);
 			GC.KeepAlive(this);
 		}
 
 		private unsafe void ReleaseBufferOnFinalize()
 		{
-			Module1.bso(_ptr);
+			Module1.FreeBuffer(_ptr);
 			GC.KeepAlive(this);
 		}
 
@@ -69,7 +389,7 @@ namespace msclr.interop
 		{
 			if (disposing)
 			{
-				Module1.bso(_ptr);
+				Module1.FreeBuffer(_ptr);
 				GC.KeepAlive(this);
 			}
 			else
@@ -95,6 +415,11 @@ namespace msclr.interop
 			_ip = intPtr;
 			*_to_object = (char*)_ip.ToPointer();
 			GC.KeepAlive(this);
+		}
+
+		private void cce()
+		{
+			Marshal.FreeHGlobal(_ip);
 		}
 
 		private void ReleaseBuffer()
@@ -156,8 +481,32 @@ namespace msclr.interop
 		}
 	}
 }
+namespace msclr.interop.details
+{
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct kv
+	{
+		private long data;
+	}
+}
+namespace Diagnostic
+{
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	public struct TestEvent
+	{
+		private byte data;
+	}
+}
 namespace DisplayDiagEvents
 {
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	public struct DISPLAY_DEVICE_INFO
+	{
+		private long data;
+	}
 	public class DisplayDiagWrapper : IDisposable
 	{
 		public unsafe Diagnostic.TestEvent* DisplayTest;
@@ -179,7 +528,7 @@ namespace DisplayDiagEvents
 			{
 				if (ptr != null)
 				{
-					displayTest = Module1.ayj(ptr);
+					displayTest = Module1.ConstructTestEvent(ptr);
 					flag = true;
 				}
 				else
@@ -213,7 +562,7 @@ namespace DisplayDiagEvents
 			DISPLAY_DEVICE_INFO* dSPLAY_DEVICE_INFO = displayInfo;
 			if (dSPLAY_DEVICE_INFO != null)
 			{
-				Module1.bso(dSPLAY_DEVICE_INFO);
+				Module1.FreeBuffer(dSPLAY_DEVICE_INFO);
 				displayInfo = null;
 				displayCount = 0;
 			}
@@ -232,6 +581,14 @@ namespace DisplayDiagEvents
 				Module1.CancelTest();
 			}
 			GC.KeepAlive(this);
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool RunDisplayTest()
+		{
+			bool result = Module1.DisplayPatternTest() != 0;
+			GC.KeepAlive(this);
+			return result;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -351,6 +708,19 @@ namespace vc.cppcli.attributes.l
 }
 namespace b
 {
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct LanguageSupport
+	{
+		private long data;
+	}
+	internal enum Progress
+	{
+		NotStarted
+	}
+	internal class ThisModule
+	{
+	}
 	[Serializable]
 	internal class Exception : System.Exception
 	{
@@ -579,6 +949,33 @@ namespace b
 		public OpenMPWithMultipleAppdomainsException()
 		{
 		}
+	}
+}
+namespace a
+{
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 128)]
+	internal struct lf
+	{
+		private long data;
+	}
+}
+namespace d
+{
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct __clr_placement_new_t
+	{
+		private byte data;
+	}
+}
+namespace i
+{
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 1)]
+	internal struct __clr_placement_new_t
+	{
+		private byte data;
 	}
 }
 namespace vc.cppcli.attributes.k
@@ -1011,6 +1408,143 @@ internal struct _DEVICE_MANAGE_DATA_SET_ATTRIBUTES_OUTPUT
 [StructLayout(LayoutKind.Sequential, Size = 840)]
 [UnsafeValueType]
 internal struct _DISPLAY_DEVICEW
+{
+	private int data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal struct mo
+{
+	private long data;
+}
+internal enum __scrt_native_startup_state
+{
+	uninitialized
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+internal struct tagRECT
+{
+	public int left;
+	public int top;
+	public int right;
+	public int bottom;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal struct tagPOINT
+{
+	public int x;
+	public int y;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 48)]
+internal struct tagMSG
+{
+	public unsafe HWND__* hwnd;
+	public uint message;
+	public ulong wParam;
+	public long lParam;
+	public uint time;
+	public tagPOINT pt;
+	public uint lPrivate;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 72)]
+internal struct tagPAINTSTRUCT
+{
+	public unsafe HDC__* hdc;
+	public int fErase;
+	public tagRECT rcPaint;
+	public int fRestore;
+	public int fIncUpdate;
+	public unsafe fixed byte rgbReserved[32];
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 80)]
+internal struct tagWNDCLASSEXW
+{
+	public uint cbSize;
+	public uint style;
+	public unsafe delegate* unmanaged<HWND__*, uint, ulong, long, long> lpfnWndProc;
+	public int cbClsExtra;
+	public int cbWndExtra;
+	public unsafe HINSTANCE__* hInstance;
+	public unsafe HICON__* hIcon;
+	public unsafe HICON__* hCursor;
+	public unsafe HBRUSH__* hbrBackground;
+	public unsafe char* lpszMenuName;
+	public unsafe char* lpszClassName;
+	public unsafe HICON__* hIconSm;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+internal struct _TRIVERTEX
+{
+	public int x;
+	public int y;
+	public ushort Red;
+	public ushort Green;
+	public ushort Blue;
+	public ushort Alpha;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 40)]
+internal struct tagMONITORINFO
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+internal struct _SECURITY_ATTRIBUTES
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 32)]
+internal struct _OVERLAPPED
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal struct _FILETIME
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+internal struct _SYSTEMTIME
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 220)]
+internal struct _devicemodeW
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+internal struct _EXCEPTION_POINTERS
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+internal struct _s__ThrowInfo
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+internal struct __std_exception_data
+{
+	private long data;
+}
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal struct DISPLAYCONFIG_TOPOLOGY_ID
 {
 	private int data;
 }

@@ -32,19 +32,45 @@ internal partial class Module1
     internal static ulong __exit_list_size_app_domain;
     [FixedAddressValueType]
     internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+    internal static unsafe delegate*<void>* aux;
+    internal static unsafe delegate*<void>* avb;
+    internal static ulong auy;
+    internal static bool asx;
+    internal static bool asv;
+    internal static int asy;
+    internal static bool ata;
+    internal static bool atd;
+    internal static __scrt_native_startup_state __scrt_current_native_startup_state;
+    internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
+    internal static unsafe HWND__* gWndHandle;
+    internal static uint rr;
+    internal static unsafe sbyte* py;
+    internal static bool IsTestCancelled;
+    internal static bool IsTestFailed;
+    internal static bool IsIncorrectEntry;
+    internal static bool IsTestTimeout;
 
     internal static unsafe void* AllocateMemory(ulong _Size, void* _Where)
     {
         return _Where;
     }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void DestroyString(std.da* _This);
+    internal static unsafe void DestroyString(std.da* _This)
+    {
+        ulong capacity = ((ulong*)_This)[3];
+        if (capacity > 15uL) {
+            FreeSized(*(void**)_This, capacity + 1uL);
+        }
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.da* ConstructStringRange(std.da* _Right, std.da* _First, std.da* _Last, uint _Native_dll_reason_phase, std.da* __unnamed004);
+    internal static unsafe std.da* ConstructStringRange(std.da* _Right, std.da* _First, std.da* _Last, uint _Native_dll_reason_phase, std.da* __unnamed004)
+    {
+        ulong bytes = (ulong)((byte*)_Last - (byte*)_First);
+        memmove(_Right, _First, bytes);
+        return (std.da*)((byte*)_Right + bytes);
+    }
 
     [DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -63,602 +89,523 @@ internal partial class Module1
         return _Where;
     }
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?good@ios_base@std@@QEBA_NXZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool IosGood(std.ios_base* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?flags@ios_base@std@@QEBAHXZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int IosFlags(std.ios_base* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?width@ios_base@std@@QEBA_JXZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe long IosWidth(std.ios_base* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?width@ios_base@std@@QEAA_J_J@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe long IosWidth(std.ios_base* p0, long p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?sputc@?$basic_streambuf@DU?$char_traits@D@std@@@std@@QEAAHD@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int StreamBufPutChar(std.el* p0, sbyte p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?fill@?$basic_ios@DU?$char_traits@D@std@@@std@@QEBADXZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte IosFill(std.ed* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?rdbuf@?$basic_ios@DU?$char_traits@D@std@@@std@@QEBAPEAV?$basic_streambuf@DU?$char_traits@D@std@@@2@XZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.el* IosRdbuf(std.ed* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?setstate@?$basic_ios@DU?$char_traits@D@std@@@std@@QEAAXH_N@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void IosSetState(std.ed* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?sputn@?$basic_streambuf@DU?$char_traits@D@std@@@std@@QEAA_JPEBD_J@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe long StreamBufPutN(std.el* p0, sbyte* p1, long p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?flush@?$basic_ostream@DU?$char_traits@D@std@@@std@@QEAAAEAV12@XZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.eb* OstreamFlush(std.eb* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?_Osfx@?$basic_ostream@DU?$char_traits@D@std@@@std@@QEAAXXZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void OstreamSuffix(std.eb* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?tie@?$basic_ios@DU?$char_traits@D@std@@@std@@QEBAPEAV?$basic_ostream@DU?$char_traits@D@std@@@2@XZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.eb* IosTie(std.ed* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int BitBlt(HDC__* p0, int p1, int p2, int p3, int p4, HDC__* p5, int p6, int p7, uint p8);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe long DefWindowProcW(HWND__* p0, uint p1, ulong p2, long p3);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void _invalid_parameter_noinfo_noreturn();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* SelectObject(HDC__* p0, void* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int PostMessageW(HWND__* p0, uint p1, ulong p2, long p3);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int Arc(HDC__* p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7, int p8);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SetProcessDpiAwarenessContext(DPI_AWARENESS_CONTEXT__* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetWindowRect(HWND__* p0, tagRECT* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HDC__* CreateCompatibleDC(HDC__* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int DestroyWindow(HWND__* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HDC__* GetDC(HWND__* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SetWindowPos(HWND__* p0, HWND__* p1, int p2, int p3, int p4, int p5, uint p6);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HWND__* SetActiveWindow(HWND__* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("kernel32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HINSTANCE__* GetModuleHandleW(char* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int FillRect(HDC__* p0, tagRECT* p1, HBRUSH__* p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HWND__* CreateWindowExW(uint p0, char* p1, char* p2, uint p3, int p4, int p5, int p6, int p7, HWND__* p8, HMENU__* p9, HINSTANCE__* p10, void* p11);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int __CxxQueryExceptionSize();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int GetSystemMetrics(int p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe ulong SetClassLongPtrW(HWND__* p0, int p1, long p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe ushort RegisterClassExW(tagWNDCLASSEXW* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int ShowWindow(HWND__* p0, int p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern short GetAsyncKeyState(int p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe long DispatchMessageW(tagMSG* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __CxxDetectRethrow(void* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("kernel32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int CloseHandle(void* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HFONT__* CreateFontW(int p0, int p1, int p2, int p3, int p4, uint p5, uint p6, uint p7, uint p8, uint p9, uint p10, uint p11, uint p12, char* p13);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int PeekMessageW(tagMSG* p0, HWND__* p1, uint p2, uint p3, uint p4);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern float sqrtf(float p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("kernel32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint GetLastError();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void __ExceptionPtrDestroy(void* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("kernel32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void Sleep(uint p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void delete(void* p0, ulong p1);
+    internal static unsafe void delete(void* p0, ulong p1)
+    {
+        Marshal.FreeHGlobal((nint)p0);
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* @new(ulong _Size);
+    internal static unsafe void* @new(ulong _Size)
+    {
+        return (void*)Marshal.AllocHGlobal((nint)_Size);
+    }
 
     internal static unsafe int GetObject(void* h, int c, void* pv)
     {
         return GetObjectW(h, c, pv);
     }
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int DeleteDC(HDC__* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int TextOutW(HDC__* p0, int p1, int p2, char* p3, int p4);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint SetTextColor(HDC__* p0, uint p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int AdjustWindowRect(tagRECT* p0, uint p1, int p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HWND__* SetFocus(HWND__* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SetBkMode(HDC__* p0, int p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("kernel32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* CreateFileW(char* p0, uint p1, uint p2, _SECURITY_ATTRIBUTES* p3, uint p4, uint p5, void* p6);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int TranslateMessage(tagMSG* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int LineTo(HDC__* p0, int p1, int p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HPEN__* CreatePen(int p0, int p1, uint p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HICON__* LoadCursorW(HINSTANCE__* p0, char* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?_Xlength_error@std@@YAXPEBD@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void ThrowLengthError(sbyte* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?_Random_device@std@@YAIXZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint ReadRandomDevice();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?_Xout_of_range@std@@YAXPEBD@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void ThrowOutOfRange(sbyte* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?uncaught_exception@std@@YA_NXZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern bool IsExceptionInFlight();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HDC__* GetWindowDC(HWND__* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void __ExceptionPtrCopy(void* p0, void* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetObjectW(void* p0, int p1, void* p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int MoveToEx(HDC__* p0, int p1, int p2, tagPOINT* p3);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("kernel32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int DeviceIoControl(void* p0, uint p1, void* p2, uint p3, void* p4, uint p5, uint* p6, _OVERLAPPED* p7);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int UnregisterClassA(sbyte* p0, HINSTANCE__* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SetRect(tagRECT* p0, int p1, int p2, int p3, int p4);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int KillTimer(HWND__* p0, ulong p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe ulong SetTimer(HWND__* p0, ulong p1, uint p2, void* p3);
+
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int DeleteObject(void* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void PostQuitMessage(int p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HBRUSH__* CreateSolidBrush(uint p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* memmove(void* p0, void* p1, ulong p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* LoadImageW(HINSTANCE__* p0, char* p1, uint p2, int p3, int p4, uint p5);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int InvalidateRect(HWND__* p0, tagRECT* p1, int p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msimg32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GradientFill(HDC__* p0, _TRIVERTEX* p1, uint p2, void* p3, uint p4, uint p5);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int ReleaseDC(HWND__* p0, HDC__* p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void FreeSized(void* _Ptr, ulong _Bytes);
+    internal static unsafe void FreeSized(void* _Ptr, ulong _Bytes)
+    {
+        delete(_Ptr, _Bytes);
+    }
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HDC__* BeginPaint(HWND__* p0, tagPAINTSTRUCT* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int EndPaint(HWND__* p0, tagPAINTSTRUCT* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void __std_exception_destroy(__std_exception_data* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* RtlSecureZeroMemory(void* p0, ulong p1);
+    internal static unsafe void* RtlSecureZeroMemory(void* p0, ulong p1)
+    {
+        NativeMemory.Clear(p0, (nuint)p1);
+        return p0;
+    }
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?put@?$basic_ostream@DU?$char_traits@D@std@@@std@@QEAAAEAV12@D@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.eb* OstreamPut(std.eb* p0, sbyte p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("msvcp140.dll", EntryPoint = "?widen@?$basic_ios@DU?$char_traits@D@std@@@std@@QEBADD@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte IosWiden(std.ed* p0, sbyte p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("advapi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegCloseKey(HKEY__* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("kernel32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("advapi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegQueryInfoKeyW(HKEY__* p0, char* p1, uint* p2, uint* p3, uint* p4, uint* p5, uint* p6, uint* p7, uint* p8, uint* p9, uint* p10, _FILETIME* p11);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* AllocateBuffer(ulong _Bytes);
+    internal static unsafe void* AllocateBuffer(ulong _Bytes)
+    {
+        return (void*)Marshal.AllocHGlobal((nint)_Bytes);
+    }
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetMonitorInfoW(HMONITOR__* p0, tagMONITORINFO* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int strcpy_s(sbyte* p0, ulong p1, sbyte* p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("kernel32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int FileTimeToSystemTime(_FILETIME* p0, _SYSTEMTIME* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int QueryDisplayConfig(uint p0, uint* p1, DISPLAYCONFIG_PATH_INFO* p2, uint* p3, DISPLAYCONFIG_MODE_INFO* p4, DISPLAYCONFIG_TOPOLOGY_ID* p5);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.da* MoveString(std.da* _Val);
+    internal static unsafe std.da* MoveString(std.da* _Val)
+    {
+        return _Val;
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe CppLoggingInterface.Log.LogTracer* ConstructLogTracer(CppLoggingInterface.Log.LogTracer* _This, std.da* i_logServiceName);
+    internal static unsafe std.da* CopyStringValue(std.da* _Val)
+    {
+        return _Val;
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.da* CopyStringValue(std.da* _Val);
+    internal static unsafe void DestroyWideString(std.dk* _First)
+    {
+        ulong capacity = ((ulong*)_First)[3];
+        if (capacity > 7uL) {
+            FreeSized(*(void**)_First, (capacity + 1uL) * 2uL);
+        }
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void DestroyWideString(std.dk* _First);
+    internal static unsafe std.dk* ConstructStringRange(std.dk* _Right, std.dk* _First, std.dk* _Last, uint _Native_dll_reason_phase, std.dk* __unnamed004)
+    {
+        ulong bytes = (ulong)((byte*)_Last - (byte*)_First);
+        memmove(_Right, _First, bytes);
+        return (std.dk*)((byte*)_Right + bytes);
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.dk* ConstructStringRange(std.dk* _Right, std.dk* _First, std.dk* _Last, uint _Native_dll_reason_phase, std.dk* __unnamed004);
+    internal static unsafe void DestroyStringValue(std.da* _This)
+    {
+        DestroyString(_This);
+    }
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void DestroyStringValue(std.da* _This);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void DestroyLogTracer(CppLoggingInterface.Log.LogTracer* _This);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("advapi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegEnumKeyExW(HKEY__* p0, uint p1, char* p2, uint* p3, uint* p4, char* p5, uint* p6, _FILETIME* p7);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int wcscpy_s(char* p0, ulong p1, char* p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetDisplayConfigBufferSizes(uint p0, uint* p1, uint* p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int EnumDisplayDevicesW(char* p0, uint p1, _DISPLAY_DEVICEW* p2, uint p3);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("advapi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegOpenKeyExW(HKEY__* p0, char* p1, uint p2, uint p3, HKEY__** p4);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int _wcsicmp(char* p0, char* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int EnumDisplaySettingsW(char* p0, uint p1, _devicemodeW* p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("advapi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegEnumValueW(HKEY__* p0, uint p1, char* p2, uint* p3, uint* p4, uint* p5, byte* p6, uint* p7);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("kernel32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int CompareFileTime(_FILETIME* p0, _FILETIME* p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void FreeBuffer(void* _Ptr);
+    internal static unsafe void FreeBuffer(void* _Ptr)
+    {
+        Marshal.FreeHGlobal((nint)_Ptr);
+    }
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void** __current_exception_context();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void terminate();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void** __current_exception();
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* _getFiberPtrId();
+    internal static unsafe void* _getFiberPtrId()
+    {
+        return (void*)Environment.CurrentManagedThreadId;
+    }
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void _cexit();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void abort();
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void __security_init_cookie();
+    internal static void __security_init_cookie()
+    {
+    }
 
     internal static unsafe long DispatchMessage(tagMSG* lpMsg)
     {
@@ -783,6 +730,7 @@ internal partial class Module1
         rr = timeout;
     }
 
+    [UnmanagedCallersOnly]
     internal static unsafe long VesaWindowProc(HWND__* hWnd, uint message, ulong wParam, long lParam)
     {
         if (message == 15u) {
@@ -795,6 +743,7 @@ internal partial class Module1
         return DefWindowProcW(hWnd, message, wParam, lParam);
     }
 
+    [UnmanagedCallersOnly]
     internal static unsafe long SolidTestWindowProc(HWND__* hWnd, uint message, ulong wParam, long lParam)
     {
         if (message == 2u || message == 256u || message == 258u || message == 260u || message == 275u || message == 513u || message == 516u) {
@@ -805,9 +754,68 @@ internal partial class Module1
         return DefWindowProcW(hWnd, message, wParam, lParam);
     }
 
-    internal static byte DisplayPatternTest()
+    internal static unsafe byte DisplayPatternTest()
     {
+        IsTestCancelled = false;
+        IsTestFailed = false;
+        IsIncorrectEntry = false;
+        IsTestTimeout = false;
+        if (rr == 0u) {
+            IsIncorrectEntry = true;
+            return 0;
+        }
+        uint[] screenColours = { 255u, 65280u, 16711680u, 16777215u, 0u, 0u };
+        for (int screen = 0; screen < screenColours.Length; screen++) {
+            if (!ShowTestScreen(screen < 5 ? &SolidTestWindowProc : &VesaWindowProc, screenColours[screen])) {
+                return 0;
+            }
+        }
         return 1;
+    }
+
+    internal static unsafe bool ShowTestScreen(delegate* unmanaged<HWND__*, uint, ulong, long, long> windowProc, uint backgroundColour)
+    {
+        HINSTANCE__* instance = GetModuleHandleW(null);
+        HBRUSH__* background = CreateSolidBrush(backgroundColour);
+        tagWNDCLASSEXW windowClass = default;
+        windowClass.cbSize = (uint)sizeof(tagWNDCLASSEXW);
+        windowClass.lpfnWndProc = windowProc;
+        windowClass.hInstance = instance;
+        windowClass.hCursor = LoadCursorW(null, (char*)32512);
+        windowClass.hbrBackground = background;
+        ushort classAtom;
+        fixed (char* className = "DisplayDiagTestScreen") {
+            windowClass.lpszClassName = className;
+            classAtom = RegisterClassExW(&windowClass);
+        }
+        HWND__* window = null;
+        if (classAtom != 0) {
+            window = CreateWindowExW(8u, (char*)classAtom, null, 2415919104u, 0, 0, GetSystemMetrics(0), GetSystemMetrics(1), null, null, instance, null);
+        }
+        if (window == null) {
+            IsTestFailed = true;
+        } else {
+            gWndHandle = window;
+            ShowWindow(window, 5);
+            SetTimer(window, 1uL, rr, null);
+            tagMSG message = default;
+            do {
+                if (PeekMessageW(&message, null, 0u, 0u, 1u) == 0) {
+                    Sleep(10u);
+                } else if (message.message != 18u) {
+                    if (message.message == 275u) {
+                        IsTestTimeout = true;
+                    }
+                    TranslateMessage(&message);
+                    DispatchMessage(&message);
+                }
+            } while (message.message != 18u);
+            KillTimer(window, 1uL);
+            IsTestCancelled = gWndHandle == null;
+        }
+        UnregisterClassA((sbyte*)classAtom, instance);
+        DeleteObject(background);
+        return !IsTestFailed && !IsTestTimeout && !IsTestCancelled;
     }
 
     internal static unsafe void DrawLine(HDC__* hdc, int x1, int y1, int x2, int y2)
@@ -926,6 +934,51 @@ internal partial class Module1
         }
         DeleteObject(hatchPen);
         DeleteObject(framePen);
+    }
+
+    internal static unsafe void DrawVesaTestPattern(HWND__* hWnd)
+    {
+        tagPAINTSTRUCT paint;
+        HDC__* hdc = BeginPaint(hWnd, &paint);
+        tagRECT screen;
+        GetWindowRect(hWnd, &screen);
+        int right = screen.right - screen.left;
+        int bottom = screen.bottom - screen.top;
+        int area_for_each_gradient = bottom / 8;
+        int blue_gradient_end = area_for_each_gradient * 3;
+        int width_one_rectangle = right / 4;
+        int circle_start_offset = right / 4;
+        int top_bottom_gap = bottom / 12;
+
+        HBRUSH__* blackBrush = CreateSolidBrush(0u);
+        SetRect(&screen, 0, 0, right, bottom);
+        FillRect(hdc, &screen, blackBrush);
+        DeleteObject(blackBrush);
+
+        _TRIVERTEX* bands = stackalloc _TRIVERTEX[6];
+        bands[1] = new _TRIVERTEX { x = right, y = area_for_each_gradient, Red = 65280 };
+        bands[2].y = area_for_each_gradient;
+        bands[3] = new _TRIVERTEX { x = right, y = area_for_each_gradient * 2, Green = 65280 };
+        bands[4].y = area_for_each_gradient * 2;
+        bands[5] = new _TRIVERTEX { x = right, y = blue_gradient_end, Blue = 65280 };
+        uint* bandRects = stackalloc uint[] { 0u, 1u, 2u, 3u, 4u, 5u };
+        GradientFill(hdc, bands, 6u, bandRects, 3u, 0u);
+
+        DrawRectangles(hdc, width_one_rectangle, blue_gradient_end, area_for_each_gradient, right, circle_start_offset, bottom, top_bottom_gap);
+
+        HPEN__* whitePen = CreatePen(0, 1, 16777215u);
+        HPEN__* oldPen = (HPEN__*)SelectObject(hdc, whitePen);
+        int diameter = circle_start_offset - top_bottom_gap;
+        int circleLeft = right - circle_start_offset;
+        int circleTop = bottom - circle_start_offset;
+        Arc(hdc, circleLeft, circleTop, circleLeft + diameter, circleTop + diameter, circleLeft, circleTop + diameter / 2, circleLeft, circleTop + diameter / 2);
+        DrawLine(hdc, 0, 0, right - 1, 0);
+        DrawLine(hdc, right - 1, 0, right - 1, bottom - 1);
+        DrawLine(hdc, right - 1, bottom - 1, 0, bottom - 1);
+        DrawLine(hdc, 0, bottom - 1, 0, 0);
+        SelectObject(hdc, oldPen);
+        DeleteObject(whitePen);
+        EndPaint(hWnd, &paint);
     }
 
     internal static unsafe std.dl* DecrementIntIterator(std.dl* self)
@@ -1126,7 +1179,7 @@ internal partial class Module1
 
     internal static double Ceiling(int _Left)
     {
-        return Math.Ceiling(_Left);
+        return Math.Ceiling((double)_Left);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1418,7 +1471,7 @@ internal partial class Module1
         uint num;
         do {
             num = beu(*(long*)self);
-        } while (num > (uint)(-1));
+        } while (num > uint.MaxValue);
         return (ulong)num * (ulong)_Index;
     }
 
@@ -1910,7 +1963,7 @@ internal partial class Module1
     {
         var num = (ulong)(*(long*)self);
         if (num != 0uL) {
-            bio(num);
+            bio((std.kr*)num);
         }
     }
 
@@ -1918,7 +1971,7 @@ internal partial class Module1
     {
         var num = (ulong)(*(long*)self);
         if (num != 0uL) {
-            bin(num);
+            bin((std.ko*)num);
         }
     }
 
@@ -2090,7 +2143,7 @@ internal partial class Module1
     {
         var num = (ulong)(*(long*)self);
         if (num != 0uL) {
-            azv(num);
+            DestroyString((std.da*)num);
         }
     }
 
@@ -2711,6 +2764,211 @@ internal partial class Module1
             __exit_list_size_app_domain = 32uL;
         }
         return 1;
+    }
+
+    internal static unsafe void* bgo(ulong _Bytes)
+    {
+        return @new(_Bytes);
+    }
+
+    internal static void awx()
+    {
+        throw new OverflowException("bad array new length");
+    }
+
+    internal static unsafe uint beu(long _Func)
+    {
+        return NextRandom((std.random_device*)_Func);
+    }
+
+    internal static unsafe void ReserveVector(void** self, ulong newCapacity, ulong elementSize)
+    {
+        byte* first = (byte*)self[0];
+        ulong capacityBytes = (ulong)((byte*)self[2] - first);
+        if (newCapacity * elementSize <= capacityBytes) {
+            return;
+        }
+        ulong usedBytes = (ulong)((byte*)self[1] - first);
+        byte* storage = (byte*)AllocateAligned(newCapacity * elementSize);
+        Buffer.MemoryCopy(first, storage, usedBytes, usedBytes);
+        if (first != null) {
+            FreeSized(first, capacityBytes);
+        }
+        self[0] = storage;
+        self[1] = storage + usedBytes;
+        self[2] = storage + newCapacity * elementSize;
+    }
+
+    internal static unsafe void AppendToVector(void** self, void* value, ulong elementSize)
+    {
+        if (self[1] == self[2]) {
+            ulong capacity = (ulong)((byte*)self[2] - (byte*)self[0]) / elementSize;
+            ReserveVector(self, capacity + Math.Max(capacity / 2uL, 1uL), elementSize);
+        }
+        Buffer.MemoryCopy(value, self[1], elementSize, elementSize);
+        self[1] = (byte*)self[1] + elementSize;
+    }
+
+    internal static unsafe void FreeVector(void** self)
+    {
+        if (self[0] != null) {
+            FreeSized(self[0], (ulong)((byte*)self[2] - (byte*)self[0]));
+            self[0] = self[1] = self[2] = null;
+        }
+    }
+
+    internal static unsafe void bbt(std.dm* self, int* _Val)
+    {
+        AppendToVector((void**)self, _Val, 4uL);
+    }
+
+    internal static unsafe void bkk(std.kt* self, tagRECT* _Val)
+    {
+        AppendToVector((void**)self, _Val, 16uL);
+    }
+
+    internal static unsafe void bkm(std.ku* self, HMONITOR__** _Val)
+    {
+        AppendToVector((void**)self, _Val, 8uL);
+    }
+
+    internal static unsafe void blr(std.ko* self, ulong _Newcapacity)
+    {
+        ReserveVector((void**)self, _Newcapacity, 64uL);
+    }
+
+    internal static unsafe void blu(std.kr* self, ulong _Newcapacity)
+    {
+        ReserveVector((void**)self, _Newcapacity, 72uL);
+    }
+
+    internal static unsafe void azn(std.dm* self)
+    {
+        FreeVector((void**)self);
+    }
+
+    internal static unsafe void bin(std.ko* self)
+    {
+        FreeVector((void**)self);
+    }
+
+    internal static unsafe void bio(std.kr* self)
+    {
+        FreeVector((void**)self);
+    }
+
+    internal static unsafe void bip(std.kt* self)
+    {
+        FreeVector((void**)self);
+    }
+
+    internal static unsafe void biq(std.ku* self)
+    {
+        FreeVector((void**)self);
+    }
+
+    internal static void blq()
+    {
+        throw new ArgumentOutOfRangeException("_Newcapacity", "vector too long");
+    }
+
+    internal static void blt()
+    {
+        throw new ArgumentOutOfRangeException("_Newcapacity", "vector too long");
+    }
+
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [SecurityCritical]
+    internal static unsafe void __ehvec_dtor(void* ptr, ulong size, ulong count, delegate*<void*, void> destructor)
+    {
+        while (count > 0uL) {
+            count--;
+            destructor((byte*)ptr + count * size);
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool bqc()
+    {
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool bqd()
+    {
+        return false;
+    }
+
+    [SecurityCritical]
+    internal static void bqg()
+    {
+        _initatexit_m();
+        asx = true;
+    }
+
+    [SecurityCritical]
+    internal static unsafe void bqu(b.LanguageSupport* self)
+    {
+        if (NeedsInitialization()) {
+            InitializeDefaultDomain(self);
+        }
+        _initatexit_app_domain();
+        RegisterUnloadEvents(self);
+        startupState = 1;
+        asv = true;
+    }
+
+    [SecurityCritical]
+    internal static unsafe void bqx()
+    {
+        OnExitCleanup(null);
+    }
+
+    [SecurityCritical]
+    internal static unsafe void RunExitList(ref delegate*<void>* begin, ref delegate*<void>* end)
+    {
+        if (begin == null) {
+            return;
+        }
+        var first = (delegate*<void>*)DecodePointer(begin);
+        for (var entry = (delegate*<void>*)DecodePointer(end); entry > first; ) {
+            entry--;
+            ((delegate*<void>)DecodePointer(*entry))();
+        }
+        Marshal.FreeHGlobal((nint)first);
+        begin = null;
+        end = null;
+    }
+
+    [SecurityCritical]
+    internal static unsafe void _exit_callback()
+    {
+        RunExitList(ref aux, ref avb);
+    }
+
+    [SecurityCritical]
+    internal static unsafe void _app_exit_callback()
+    {
+        RunExitList(ref __onexitbegin_app_domain, ref __onexitend_app_domain);
+    }
+
+    [SecurityCritical]
+    internal static unsafe void brj(object value)
+    {
+        moduleHandleToken = (void*)GCHandle.ToIntPtr(GCHandle.Alloc(value));
+    }
+
+    [SecurityCritical]
+    internal static object brk()
+    {
+        return GetModuleToken() is GCHandle handle ? handle.Target : null;
+    }
+
+    [SecurityCritical]
+    internal static unsafe void brl()
+    {
+        ((GCHandle)GetModuleToken()).Free();
+        moduleHandleToken = null;
     }
 
     [DebuggerStepThrough]
