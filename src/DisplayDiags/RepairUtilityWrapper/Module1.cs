@@ -695,9 +695,11 @@ internal partial class Module1
 
     internal static unsafe void CancelTest()
     {
-        if (gWndHandle != null) {
-            PostMessageW(gWndHandle, 16u, 0uL, 0L);
-            gWndHandle = null;
+        fixed (HWND__** handle = &gWndHandle) {
+            HWND__* window = (HWND__*)Interlocked.Exchange(ref *(nint*)handle, 0);
+            if (window != null) {
+                PostMessageW(window, 16u, 0uL, 0L);
+            }
         }
     }
 
@@ -765,15 +767,16 @@ internal partial class Module1
             return 0;
         }
         uint[] screenColours = { 255u, 65280u, 16711680u, 16777215u, 0u, 0u };
+        HWND__* shownWindow = gWndHandle;
         for (int screen = 0; screen < screenColours.Length; screen++) {
-            if (!ShowTestScreen(screen < 5 ? &SolidTestWindowProc : &VesaWindowProc, screenColours[screen])) {
+            if (!ShowTestScreen(screen < 5 ? &SolidTestWindowProc : &VesaWindowProc, screenColours[screen], ref shownWindow)) {
                 return 0;
             }
         }
         return 1;
     }
 
-    internal static unsafe bool ShowTestScreen(delegate* unmanaged<HWND__*, uint, ulong, long, long> windowProc, uint backgroundColour)
+    internal static unsafe bool ShowTestScreen(delegate* unmanaged<HWND__*, uint, ulong, long, long> windowProc, uint backgroundColour, ref HWND__* shownWindow)
     {
         HINSTANCE__* instance = GetModuleHandleW(null);
         HBRUSH__* background = CreateSolidBrush(backgroundColour);
@@ -795,7 +798,13 @@ internal partial class Module1
         if (window == null) {
             IsTestFailed = true;
         } else {
-            gWndHandle = window;
+            // A cancel that cleared the last screen's handle before this window was made closes this one.
+            fixed (HWND__** handle = &gWndHandle) {
+                if (Interlocked.CompareExchange(ref *(nint*)handle, (nint)window, (nint)shownWindow) != (nint)shownWindow) {
+                    PostMessageW(window, 16u, 0uL, 0L);
+                }
+            }
+            shownWindow = window;
             ShowWindow(window, 5);
             SetTimer(window, 1uL, rr, null);
             tagMSG message = default;
@@ -866,11 +875,12 @@ internal partial class Module1
         int x = rightLine - 2;
         uint count = 3u;
         do {
-            SelectObject(hdc, hatchPen);
+            oldPen = (HPEN__*)SelectObject(hdc, hatchPen);
             MoveToEx(hdc, x, top, null);
             LineTo(hdc, x, bottomLine);
             x -= 2;
             count--;
+            SelectObject(hdc, oldPen);
         } while (count > 0u);
 
         int lineX = rightLine - 7;
@@ -912,11 +922,12 @@ internal partial class Module1
         int y = secondBottom - 2;
         count = 3u;
         do {
-            SelectObject(hdc, hatchPen);
+            oldPen = (HPEN__*)SelectObject(hdc, hatchPen);
             MoveToEx(hdc, secondLeft, y, null);
             LineTo(hdc, secondRight, y);
             y -= 2;
             count--;
+            SelectObject(hdc, oldPen);
         } while (count > 0u);
 
         int lineY = secondBottom - 7;
