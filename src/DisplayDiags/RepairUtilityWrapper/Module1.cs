@@ -43,8 +43,8 @@ internal partial class Module1
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
     internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
     internal static unsafe HWND__* gWndHandle;
-    internal static uint rr;
-    internal static unsafe sbyte* py;
+    internal static uint gTimeoutValue;
+    internal static unsafe sbyte* gResultText;
     internal static bool IsTestCancelled;
     internal static bool IsTestFailed;
     internal static bool IsIncorrectEntry;
@@ -690,7 +690,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* GetResultText()
     {
-        return py;
+        return gResultText;
     }
 
     internal static unsafe void CancelTest()
@@ -729,7 +729,7 @@ internal partial class Module1
 
     internal static unsafe void setTimeoutValue(uint timeout)
     {
-        rr = timeout;
+        gTimeoutValue = timeout;
     }
 
     [UnmanagedCallersOnly]
@@ -762,7 +762,7 @@ internal partial class Module1
         IsTestFailed = false;
         IsIncorrectEntry = false;
         IsTestTimeout = false;
-        if (rr == 0u) {
+        if (gTimeoutValue == 0u) {
             IsIncorrectEntry = true;
             return 0;
         }
@@ -806,7 +806,7 @@ internal partial class Module1
             }
             shownWindow = window;
             ShowWindow(window, 5);
-            SetTimer(window, 1uL, rr, null);
+            SetTimer(window, 1uL, gTimeoutValue, null);
             tagMSG message = default;
             do {
                 if (PeekMessageW(&message, null, 0u, 0u, 1u) == 0) {
