@@ -706,7 +706,7 @@ namespace vc.cppcli.attributes.l
 		}
 	}
 }
-namespace b
+namespace CrtImplementationDetails
 {
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
@@ -1413,7 +1413,7 @@ internal struct _DISPLAY_DEVICEW
 }
 [NativeCppClass]
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct mo
+internal struct gcroot
 {
 	private long data;
 }

@@ -11,17 +11,17 @@ internal partial class Module1
     [FixedAddressValueType]
     internal static int exitLatch;
     [FixedAddressValueType]
-    internal static b.Progress appDomainProgress;
+    internal static CrtImplementationDetails.Progress appDomainProgress;
     [FixedAddressValueType]
-    internal static b.Progress shutdownProgress;
+    internal static CrtImplementationDetails.Progress shutdownProgress;
     [FixedAddressValueType]
     internal static int startupState;
     [FixedAddressValueType]
     internal static bool isExiting;
     [FixedAddressValueType]
-    internal static b.Progress loadProgress;
+    internal static CrtImplementationDetails.Progress loadProgress;
     [FixedAddressValueType]
-    internal static b.Progress unloadProgress;
+    internal static CrtImplementationDetails.Progress unloadProgress;
     [FixedAddressValueType]
     internal static unsafe delegate*<void>* __onexitend_app_domain;
     [FixedAddressValueType]
@@ -32,13 +32,13 @@ internal partial class Module1
     internal static ulong __exit_list_size_app_domain;
     [FixedAddressValueType]
     internal static unsafe delegate*<void>* __onexitbegin_app_domain;
-    internal static unsafe delegate*<void>* aux;
-    internal static unsafe delegate*<void>* avb;
-    internal static ulong auy;
-    internal static bool asx;
-    internal static bool asv;
-    internal static int asy;
-    internal static bool ata;
+    internal static unsafe delegate*<void>* __onexitbegin_m;
+    internal static unsafe delegate*<void>* __onexitend_m;
+    internal static ulong __exit_list_size;
+    internal static bool isDefaultDomainInitialized;
+    internal static bool isStartupComplete;
+    internal static int moduleLoadCount;
+    internal static bool isNativeRuntimeStarted;
     internal static bool atd;
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
     internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
@@ -2423,22 +2423,22 @@ internal partial class Module1
 
     internal static void ThrowNestedException(Exception innerException, Exception nestedException)
     {
-        throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
 
     internal static void ThrowModuleLoadException(string errorMessage)
     {
-        throw new b.ModuleLoadException(errorMessage);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
     }
 
     internal static void ThrowModuleLoadException(string errorMessage, Exception innerException)
     {
-        throw new b.ModuleLoadException(errorMessage, innerException);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
     }
 
     internal static void RegisterUninitializer(EventHandler handler)
     {
-        b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+        CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -2460,7 +2460,7 @@ internal partial class Module1
     internal static bool NeedsInitialization()
     {
         int result;
-        if ((!bqc() || asx) && (!bqd() || atd || __scrt_current_native_startup_state != 0)) {
+        if ((!bqc() || isDefaultDomainInitialized) && (!bqd() || atd || __scrt_current_native_startup_state != 0)) {
             result = 0;
         } else {
             result = 1;
@@ -2471,7 +2471,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsStartupComplete()
     {
-        return asv;
+        return isStartupComplete;
     }
 
     internal static void ResetStartupState()
@@ -2491,36 +2491,36 @@ internal partial class Module1
 
     internal static void ResetLoadProgress()
     {
-        loadProgress = b.Progress.NotStarted;
+        loadProgress = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ResetAppDomainProgress()
     {
-        appDomainProgress = b.Progress.NotStarted;
+        appDomainProgress = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ResetUnloadProgress()
     {
-        unloadProgress = b.Progress.NotStarted;
+        unloadProgress = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ResetShutdownProgress()
     {
-        shutdownProgress = b.Progress.NotStarted;
+        shutdownProgress = CrtImplementationDetails.Progress.NotStarted;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe void InitializeDefaultDomain(b.LanguageSupport* self)
+    internal static unsafe void InitializeDefaultDomain(CrtImplementationDetails.LanguageSupport* self)
     {
-        SetErrorMessage((mo*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        bqg();
+        SetErrorMessage((gcroot*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        InitializeDefaultDomainCore();
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void RegisterUnloadEvents(b.LanguageSupport* self)
+    internal static unsafe void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* self)
     {
-        SetErrorMessage((mo*)self, "The C++ module failed to load during registration for the unload events.\n");
+        SetErrorMessage((gcroot*)self, "The C++ module failed to load during registration for the unload events.\n");
         RegisterUninitializer(OnAppDomainUnload);
     }
 
@@ -2534,11 +2534,11 @@ internal partial class Module1
     internal static unsafe int OnExitCleanup(void* cookie)
     {
         _exit_callback();
-        asx = false;
-        if (ata) {
+        isDefaultDomainInitialized = false;
+        if (isNativeRuntimeStarted) {
             _cexit();
             __scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
-            ata = false;
+            isNativeRuntimeStarted = false;
         }
         atd = false;
         return 0;
@@ -2552,23 +2552,23 @@ internal partial class Module1
         if (startupState == 0 || Interlocked.Exchange(ref exitLatch, 1) != 0) {
             return;
         }
-        var flag = Interlocked.Decrement(ref asy) == 0;
+        var flag = Interlocked.Decrement(ref moduleLoadCount) == 0;
         RunAppExitCallback();
         if (flag) {
-            bqx();
+            UninitializeDefaultDomain();
         }
     }
 
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void CleanupOnLoadFailure(b.LanguageSupport* self, Exception innerException)
+    internal static unsafe void CleanupOnLoadFailure(CrtImplementationDetails.LanguageSupport* self, Exception innerException)
     {
         try {
-            var flag = Interlocked.Decrement(ref asy) == 0;
+            var flag = Interlocked.Decrement(ref moduleLoadCount) == 0;
             RunAppExitCallback();
             if (flag) {
-                bqx();
+                UninitializeDefaultDomain();
             }
         } catch (Exception nestedException) {
             ThrowNestedException(innerException, nestedException);
@@ -2576,42 +2576,42 @@ internal partial class Module1
     }
 
     [SecurityCritical]
-    internal static unsafe b.LanguageSupport* ConstructLanguageSupport(b.LanguageSupport* self)
+    internal static unsafe CrtImplementationDetails.LanguageSupport* ConstructLanguageSupport(CrtImplementationDetails.LanguageSupport* self)
     {
-        AllocHandle((mo*)self);
+        AllocHandle((gcroot*)self);
         return self;
     }
 
     [SecurityCritical]
-    internal static unsafe void DestroyLanguageSupport(b.LanguageSupport* self)
+    internal static unsafe void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport* self)
     {
-        FreeHandle((mo*)self);
+        FreeHandle((gcroot*)self);
     }
 
     [DebuggerStepThrough]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [SecurityCritical]
-    internal static unsafe void LoadCppModule(b.LanguageSupport* self)
+    internal static unsafe void LoadCppModule(CrtImplementationDetails.LanguageSupport* self)
     {
         bool flag = false;
         try {
-            SetErrorMessage((mo*)self, "The C++ module failed to load.\n");
+            SetErrorMessage((gcroot*)self, "The C++ module failed to load.\n");
             try {
             } finally {
-                Interlocked.Increment(ref asy);
+                Interlocked.Increment(ref moduleLoadCount);
                 flag = true;
             }
-            bqu(self);
+            LoadCppModuleCore(self);
         } catch (Exception innerException) {
             if (flag) {
                 CleanupOnLoadFailure(self, innerException);
             }
-            ThrowModuleLoadException(GetErrorMessage((mo*)self), innerException);
+            ThrowModuleLoadException(GetErrorMessage((gcroot*)self), innerException);
         }
     }
 
     [SecuritySafeCritical]
-    internal static unsafe string GetErrorMessage(mo* self)
+    internal static unsafe string GetErrorMessage(gcroot* self)
     {
         var handle = GCHandle.FromIntPtr(new IntPtr(*(long*)self));
         return (string)handle.Target;
@@ -2619,7 +2619,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe mo* SetErrorMessage(mo* self, string t)
+    internal static unsafe gcroot* SetErrorMessage(gcroot* self, string t)
     {
         var handle = GCHandle.FromIntPtr(new IntPtr(*(long*)self));
         handle.Target = t;
@@ -2628,7 +2628,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeHandle(mo* self)
+    internal static unsafe void FreeHandle(gcroot* self)
     {
         var handle = GCHandle.FromIntPtr(new IntPtr(*(long*)self));
         handle.Free();
@@ -2637,7 +2637,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe mo* AllocHandle(mo* self)
+    internal static unsafe gcroot* AllocHandle(gcroot* self)
     {
         *(long*)self = (long)GCHandle.ToIntPtr(GCHandle.Alloc(null));
         return self;
@@ -2659,7 +2659,7 @@ internal partial class Module1
     internal static unsafe void SetModuleToken(object value)
     {
         moduleHandleToken = null;
-        brj(value);
+        AllocModuleToken(value);
     }
 
     [DebuggerStepThrough]
@@ -2667,7 +2667,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool HasHandle()
     {
-        return brk() != null;
+        return GetLockObject() != null;
     }
 
     [DebuggerStepThrough]
@@ -2687,7 +2687,7 @@ internal partial class Module1
     {
         lockDepth--;
         if (lockDepth == 0) {
-            brl();
+            FreeModuleToken();
         }
     }
 
@@ -2695,14 +2695,14 @@ internal partial class Module1
     [SecurityCritical]
     internal static void EnterLock()
     {
-        Monitor.Enter(brk());
+        Monitor.Enter(GetLockObject());
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
     internal static void ExitLock()
     {
-        Monitor.Exit(brk());
+        Monitor.Exit(GetLockObject());
     }
 
     [DebuggerStepThrough]
@@ -2755,9 +2755,9 @@ internal partial class Module1
         int result = 0;
         if (IncrementAndCheck() == flag) {
             IntPtr intPtr = Marshal.AllocHGlobal(256);
-            aux = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-            avb = aux;
-            auy = 32uL;
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32uL;
             result = 1;
         }
         return result;
@@ -2911,14 +2911,14 @@ internal partial class Module1
     }
 
     [SecurityCritical]
-    internal static void bqg()
+    internal static void InitializeDefaultDomainCore()
     {
         _initatexit_m();
-        asx = true;
+        isDefaultDomainInitialized = true;
     }
 
     [SecurityCritical]
-    internal static unsafe void bqu(b.LanguageSupport* self)
+    internal static unsafe void LoadCppModuleCore(CrtImplementationDetails.LanguageSupport* self)
     {
         if (NeedsInitialization()) {
             InitializeDefaultDomain(self);
@@ -2926,11 +2926,11 @@ internal partial class Module1
         _initatexit_app_domain();
         RegisterUnloadEvents(self);
         startupState = 1;
-        asv = true;
+        isStartupComplete = true;
     }
 
     [SecurityCritical]
-    internal static unsafe void bqx()
+    internal static unsafe void UninitializeDefaultDomain()
     {
         OnExitCleanup(null);
     }
@@ -2954,7 +2954,7 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void _exit_callback()
     {
-        RunExitList(ref aux, ref avb);
+        RunExitList(ref __onexitbegin_m, ref __onexitend_m);
     }
 
     [SecurityCritical]
@@ -2964,19 +2964,19 @@ internal partial class Module1
     }
 
     [SecurityCritical]
-    internal static unsafe void brj(object value)
+    internal static unsafe void AllocModuleToken(object value)
     {
         moduleHandleToken = (void*)GCHandle.ToIntPtr(GCHandle.Alloc(value));
     }
 
     [SecurityCritical]
-    internal static object brk()
+    internal static object GetLockObject()
     {
         return GetModuleToken() is GCHandle handle ? handle.Target : null;
     }
 
     [SecurityCritical]
-    internal static unsafe void brl()
+    internal static unsafe void FreeModuleToken()
     {
         ((GCHandle)GetModuleToken()).Free();
         moduleHandleToken = null;
@@ -2985,7 +2985,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static ModuleHandle GetThisModuleHandle()
     {
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     [DebuggerStepThrough]
