@@ -417,25 +417,25 @@ namespace msclr.interop
 			GC.KeepAlive(this);
 		}
 
-		private void cce()
+		private void FreeUnicodeBuffer()
 		{
 			Marshal.FreeHGlobal(_ip);
 		}
 
 		private void ReleaseBuffer()
 		{
-			cce();
+			FreeUnicodeBuffer();
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			if (disposing)
 			{
-				cce();
+				FreeUnicodeBuffer();
 			}
 			else
 			{
-				cce();
+				FreeUnicodeBuffer();
 			}
 		}
 

@@ -1006,12 +1006,12 @@ internal partial class Module1
 
     internal static unsafe void VectorPushBack(std.dm* self, int* _Val)
     {
-        bbt(self, _Val);
+        AppendInt(self, _Val);
     }
 
     internal static unsafe void DestroyVector(std.dm* self)
     {
-        azn(self);
+        FreeIntVector(self);
     }
 
     internal static unsafe std.br* ConstructIntIterator(std.br* self, int* pointer, std._Container_base0* container)
@@ -1384,7 +1384,7 @@ internal partial class Module1
         var num = (ulong)(*(long*)_Capacity);
         void* ptr;
         if (num >= 4096uL) {
-            ptr = bgo(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num != 0uL) {
             ptr = @new(num);
         } else {
@@ -1418,7 +1418,7 @@ internal partial class Module1
     {
         uint num;
         do {
-            num = beu(*(long*)self);
+            num = CallRandomDevice(*(long*)self);
         } while (num > 4294967295u);
         return num;
     }
@@ -1427,7 +1427,7 @@ internal partial class Module1
     {
         uint first;
         do {
-            first = beu(*(long*)self);
+            first = CallRandomDevice(*(long*)self);
         } while (first > uint.MaxValue);
         ulong range = _Index;
         ulong product = first * range;
@@ -1436,7 +1436,7 @@ internal partial class Module1
             uint threshold = (uint)(-(int)_Index) % _Index;
             if (low < threshold) {
                 while (true) {
-                    uint sample = beu(*(long*)self);
+                    uint sample = CallRandomDevice(*(long*)self);
                     if (sample <= uint.MaxValue) {
                         product = sample * range;
                         if ((uint)product >= threshold) {
@@ -1481,7 +1481,7 @@ internal partial class Module1
     {
         uint num;
         do {
-            num = beu(*(long*)self);
+            num = CallRandomDevice(*(long*)self);
         } while (num > uint.MaxValue);
         return (ulong)num * (ulong)_Index;
     }
@@ -1490,7 +1490,7 @@ internal partial class Module1
     {
         uint num;
         do {
-            num = beu(*(long*)self);
+            num = CallRandomDevice(*(long*)self);
         } while (num > 4294967295u);
         return num;
     }
@@ -1554,7 +1554,7 @@ internal partial class Module1
         var num = (ulong)(*(long*)_Count);
         void* ptr;
         if (num >= 4096uL) {
-            ptr = bgo(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num != 0uL) {
             ptr = @new(num);
         } else {
@@ -1575,12 +1575,12 @@ internal partial class Module1
     internal static unsafe int* AllocateInts(std.fo* self, ulong _Count)
     {
         if (_Count > 4611686018427387903uL) {
-            awx();
+            ThrowBadArrayNewLength();
         }
         var num = _Count * 4uL;
         void* ptr;
         if (num >= 4096uL) {
-            ptr = bgo(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num != 0uL) {
             ptr = @new(num);
         } else {
@@ -1592,12 +1592,12 @@ internal partial class Module1
     internal static unsafe char* AllocateWideChars(std.fh* self, ulong _Count)
     {
         if (_Count > 9223372036854775807uL) {
-            awx();
+            ThrowBadArrayNewLength();
         }
         var num = _Count * 2uL;
         void* ptr;
         if (num >= 4096uL) {
-            ptr = bgo(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num != 0uL) {
             ptr = @new(num);
         } else {
@@ -1610,7 +1610,7 @@ internal partial class Module1
     {
         void* ptr;
         if (_Count >= 4096uL) {
-            ptr = bgo(_Count);
+            ptr = AllocateLargeBlock(_Count);
         } else if (_Count != 0uL) {
             ptr = @new(_Count);
         } else {
@@ -1637,7 +1637,7 @@ internal partial class Module1
     internal static ulong IntBytes(ulong _Count)
     {
         if (_Count > 4611686018427387903uL) {
-            awx();
+            ThrowBadArrayNewLength();
         }
         return _Count * 4u;
     }
@@ -1645,7 +1645,7 @@ internal partial class Module1
     internal static unsafe void* AllocateAligned(ulong _Bytes)
     {
         if (_Bytes >= 4096uL) {
-            return bgo(_Bytes);
+            return AllocateLargeBlock(_Bytes);
         }
         if (_Bytes != 0uL) {
             return @new(_Bytes);
@@ -1656,7 +1656,7 @@ internal partial class Module1
     internal static ulong WideCharBytes(ulong _Count)
     {
         if (_Count > 9223372036854775807uL) {
-            awx();
+            ThrowBadArrayNewLength();
         }
         return _Count * 2u;
     }
@@ -1735,7 +1735,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyModeInfoVector(std.ko* self)
     {
-        bin(self);
+        FreeModeInfoVector(self);
     }
 
     internal static unsafe std.kq* ConstructModeInfoAllocator(std.kq* self)
@@ -1750,7 +1750,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyPathInfoVector(std.kr* self)
     {
-        bio(self);
+        FreePathInfoVector(self);
     }
 
     internal static unsafe std.ks* ConstructPathInfoAllocator(std.ks* self)
@@ -1765,12 +1765,12 @@ internal partial class Module1
 
     internal static unsafe void PushRect(std.kt* self, tagRECT* _Val)
     {
-        bkk(self, _Val);
+        AppendRect(self, _Val);
     }
 
     internal static unsafe void DestroyRectVector(std.kt* self)
     {
-        bip(self);
+        FreeRectVector(self);
     }
 
     internal static unsafe HMONITOR__** MonitorAt(std.ku* self, ulong _Pos)
@@ -1780,12 +1780,12 @@ internal partial class Module1
 
     internal static unsafe void PushMonitor(std.ku* self, HMONITOR__** _Val)
     {
-        bkm(self, _Val);
+        AppendMonitor(self, _Val);
     }
 
     internal static unsafe void DestroyMonitorVector(std.ku* self)
     {
-        biq(self);
+        FreeMonitorVector(self);
     }
 
     internal static unsafe sbyte* ReleaseMarshalBuffer(msclr.interop.details.kv* self)
@@ -1974,7 +1974,7 @@ internal partial class Module1
     {
         var num = (ulong)(*(long*)self);
         if (num != 0uL) {
-            bio((std.kr*)num);
+            FreePathInfoVector((std.kr*)num);
         }
     }
 
@@ -1982,24 +1982,24 @@ internal partial class Module1
     {
         var num = (ulong)(*(long*)self);
         if (num != 0uL) {
-            bin((std.ko*)num);
+            FreeModeInfoVector((std.ko*)num);
         }
     }
 
     internal static unsafe void ReserveModeInfos(std.ko* self, ulong _Newcapacity)
     {
         if (_Newcapacity > 288230376151711743uL) {
-            blq();
+            ThrowModeInfoVectorTooLong();
         }
-        blr(self, _Newcapacity);
+        ReallocateModeInfos(self, _Newcapacity);
     }
 
     internal static unsafe void ReservePathInfos(std.kr* self, ulong _Newcapacity)
     {
         if (_Newcapacity > 256204778801521550uL) {
-            blt();
+            ThrowPathInfoVectorTooLong();
         }
-        blu(self, _Newcapacity);
+        ReallocatePathInfos(self, _Newcapacity);
     }
 
     internal static unsafe std.ky* ConstructRectAllocator(std.ky* self)
@@ -2161,12 +2161,12 @@ internal partial class Module1
     internal static unsafe DISPLAYCONFIG_MODE_INFO* AllocateModeInfos(std.kq* self, ulong _Count)
     {
         if (_Count > 288230376151711743uL) {
-            awx();
+            ThrowBadArrayNewLength();
         }
         var num = _Count * 64uL;
         void* ptr;
         if (num >= 4096uL) {
-            ptr = bgo(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num != 0uL) {
             ptr = @new(num);
         } else {
@@ -2178,12 +2178,12 @@ internal partial class Module1
     internal static unsafe DISPLAYCONFIG_PATH_INFO* AllocatePathInfos(std.ks* self, ulong _Count)
     {
         if (_Count > 256204778801521550uL) {
-            awx();
+            ThrowBadArrayNewLength();
         }
         var num = _Count * 72uL;
         void* ptr;
         if (num >= 4096uL) {
-            ptr = bgo(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num != 0uL) {
             ptr = @new(num);
         } else {
@@ -2288,7 +2288,7 @@ internal partial class Module1
     internal static ulong ModeInfoBytes(ulong _Count)
     {
         if (_Count > 288230376151711743uL) {
-            awx();
+            ThrowBadArrayNewLength();
         }
         return _Count * 64u;
     }
@@ -2296,7 +2296,7 @@ internal partial class Module1
     internal static ulong PathInfoBytes(ulong _Count)
     {
         if (_Count > 256204778801521550uL) {
-            awx();
+            ThrowBadArrayNewLength();
         }
         return _Count * 72u;
     }
@@ -2312,12 +2312,12 @@ internal partial class Module1
     internal static unsafe tagRECT* AllocateRects(std.ky* self, ulong _Count)
     {
         if (_Count > 1152921504606846975uL) {
-            awx();
+            ThrowBadArrayNewLength();
         }
         var num = _Count * 16uL;
         void* ptr;
         if (num >= 4096uL) {
-            ptr = bgo(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num != 0uL) {
             ptr = @new(num);
         } else {
@@ -2329,12 +2329,12 @@ internal partial class Module1
     internal static unsafe HMONITOR__** AllocateMonitors(std.kz* self, ulong _Count)
     {
         if (_Count > 2305843009213693951uL) {
-            awx();
+            ThrowBadArrayNewLength();
         }
         var num = _Count * 8uL;
         void* ptr;
         if (num >= 4096uL) {
-            ptr = bgo(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num != 0uL) {
             ptr = @new(num);
         } else {
@@ -2386,7 +2386,7 @@ internal partial class Module1
     internal static ulong RectBytes(ulong _Count)
     {
         if (_Count > 1152921504606846975uL) {
-            awx();
+            ThrowBadArrayNewLength();
         }
         return _Count * 16u;
     }
@@ -2394,7 +2394,7 @@ internal partial class Module1
     internal static ulong MonitorPointerBytes(ulong _Count)
     {
         if (_Count > 2305843009213693951uL) {
-            awx();
+            ThrowBadArrayNewLength();
         }
         return _Count * 8u;
     }
@@ -2777,17 +2777,17 @@ internal partial class Module1
         return 1;
     }
 
-    internal static unsafe void* bgo(ulong _Bytes)
+    internal static unsafe void* AllocateLargeBlock(ulong _Bytes)
     {
         return @new(_Bytes);
     }
 
-    internal static void awx()
+    internal static void ThrowBadArrayNewLength()
     {
         throw new OverflowException("bad array new length");
     }
 
-    internal static unsafe uint beu(long _Func)
+    internal static unsafe uint CallRandomDevice(long _Func)
     {
         return NextRandom((std.random_device*)_Func);
     }
@@ -2828,62 +2828,62 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void bbt(std.dm* self, int* _Val)
+    internal static unsafe void AppendInt(std.dm* self, int* _Val)
     {
         AppendToVector((void**)self, _Val, 4uL);
     }
 
-    internal static unsafe void bkk(std.kt* self, tagRECT* _Val)
+    internal static unsafe void AppendRect(std.kt* self, tagRECT* _Val)
     {
         AppendToVector((void**)self, _Val, 16uL);
     }
 
-    internal static unsafe void bkm(std.ku* self, HMONITOR__** _Val)
+    internal static unsafe void AppendMonitor(std.ku* self, HMONITOR__** _Val)
     {
         AppendToVector((void**)self, _Val, 8uL);
     }
 
-    internal static unsafe void blr(std.ko* self, ulong _Newcapacity)
+    internal static unsafe void ReallocateModeInfos(std.ko* self, ulong _Newcapacity)
     {
         ReserveVector((void**)self, _Newcapacity, 64uL);
     }
 
-    internal static unsafe void blu(std.kr* self, ulong _Newcapacity)
+    internal static unsafe void ReallocatePathInfos(std.kr* self, ulong _Newcapacity)
     {
         ReserveVector((void**)self, _Newcapacity, 72uL);
     }
 
-    internal static unsafe void azn(std.dm* self)
+    internal static unsafe void FreeIntVector(std.dm* self)
     {
         FreeVector((void**)self);
     }
 
-    internal static unsafe void bin(std.ko* self)
+    internal static unsafe void FreeModeInfoVector(std.ko* self)
     {
         FreeVector((void**)self);
     }
 
-    internal static unsafe void bio(std.kr* self)
+    internal static unsafe void FreePathInfoVector(std.kr* self)
     {
         FreeVector((void**)self);
     }
 
-    internal static unsafe void bip(std.kt* self)
+    internal static unsafe void FreeRectVector(std.kt* self)
     {
         FreeVector((void**)self);
     }
 
-    internal static unsafe void biq(std.ku* self)
+    internal static unsafe void FreeMonitorVector(std.ku* self)
     {
         FreeVector((void**)self);
     }
 
-    internal static void blq()
+    internal static void ThrowModeInfoVectorTooLong()
     {
         throw new ArgumentOutOfRangeException("_Newcapacity", "vector too long");
     }
 
-    internal static void blt()
+    internal static void ThrowPathInfoVectorTooLong()
     {
         throw new ArgumentOutOfRangeException("_Newcapacity", "vector too long");
     }
