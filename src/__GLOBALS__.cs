@@ -76,37 +76,37 @@ namespace std
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct br
+	internal struct vector_int_iterator
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct ce
+	internal struct less
 	{
 		private byte data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 32)]
-	internal struct da
+	internal struct @string
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 32)]
-	internal struct dk
+	internal struct wstring
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct dl
+	internal struct int_iterator
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct dm
+	internal struct vector_int
 	{
 		private long data;
 	}
@@ -118,61 +118,61 @@ namespace std
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct eb
+	internal struct ostream
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct ed
+	internal struct ios
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct el
+	internal struct streambuf
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 32)]
-	internal struct ew
+	internal struct wstring_pair
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 32)]
-	internal struct ex
+	internal struct string_pair
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct fd
+	internal struct vector_int_const_iterator
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct fh
+	internal struct allocator_wchar
 	{
 		private byte data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct fi
+	internal struct allocator_char
 	{
 		private byte data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct fo
+	internal struct allocator_int
 	{
 		private byte data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct fu
+	internal struct vector_int_pair
 	{
 		private long data;
 	}
@@ -184,7 +184,7 @@ namespace std
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct gq
+	internal struct random_adaptor
 	{
 		private long data;
 	}
@@ -196,7 +196,7 @@ namespace std
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct jp
+	internal struct wstring_iterator
 	{
 		private long data;
 	}
@@ -208,127 +208,127 @@ namespace std
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct ko
+	internal struct vector_mode_info
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct kq
+	internal struct allocator_mode_info
 	{
 		private byte data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct kr
+	internal struct vector_path_info
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct ks
+	internal struct allocator_path_info
 	{
 		private byte data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct kt
+	internal struct vector_rect
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct ku
+	internal struct vector_monitor
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct kx
+	internal struct wstring_const_iterator
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct ky
+	internal struct allocator_rect
 	{
 		private byte data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 1)]
-	internal struct kz
+	internal struct allocator_monitor
 	{
 		private byte data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct la
+	internal struct mode_info_pair
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct lb
+	internal struct path_info_pair
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct lc
+	internal struct rect_pair
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 24)]
-	internal struct ld
+	internal struct monitor_pair
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct lg
+	internal struct path_info_guard
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct lh
+	internal struct mode_info_guard
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct lo
+	internal struct mode_info_storage
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct lp
+	internal struct path_info_storage
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct lq
+	internal struct string_guard
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct lt
+	internal struct rect_storage
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct lu
+	internal struct monitor_storage
 	{
 		private long data;
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 32)]
-	internal struct fa
+	internal struct wstring_val
 	{
 		[NativeCppClass]
 		[StructLayout(LayoutKind.Sequential, Size = 16)]
@@ -341,7 +341,7 @@ namespace std
 	}
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 32)]
-	internal struct fb
+	internal struct string_val
 	{
 		[NativeCppClass]
 		[StructLayout(LayoutKind.Sequential, Size = 16)]
@@ -485,7 +485,7 @@ namespace msclr.interop.details
 {
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct kv
+	internal struct char_buffer
 	{
 		private long data;
 	}
@@ -955,7 +955,7 @@ namespace a
 {
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 128)]
-	internal struct lf
+	internal struct name_buffer
 	{
 		private long data;
 	}

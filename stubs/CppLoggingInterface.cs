@@ -18,15 +18,15 @@ namespace CppLoggingInterface.Log
 internal partial class Module1
 {
     [SuppressUnmanagedCodeSecurity]
-    internal static unsafe CppLoggingInterface.Log.LogTracer* ConstructLogTracer(CppLoggingInterface.Log.LogTracer* _This, std.da* i_logServiceName)
+    internal static unsafe CppLoggingInterface.Log.LogTracer* ConstructLogTracer(CppLoggingInterface.Log.LogTracer* _This, std.@string* i_logServiceName)
     {
-        *(std.da**)_This = i_logServiceName;
+        *(std.@string**)_This = i_logServiceName;
         return _This;
     }
 
     [SuppressUnmanagedCodeSecurity]
     internal static unsafe void DestroyLogTracer(CppLoggingInterface.Log.LogTracer* _This)
     {
-        *(std.da**)_This = null;
+        *(std.@string**)_This = null;
     }
 }

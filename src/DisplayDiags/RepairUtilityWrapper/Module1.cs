@@ -56,7 +56,7 @@ internal partial class Module1
     }
 
     [SuppressUnmanagedCodeSecurity]
-    internal static unsafe void DestroyString(std.da* _This)
+    internal static unsafe void DestroyString(std.@string* _This)
     {
         ulong capacity = ((ulong*)_This)[3];
         if (capacity > 15uL) {
@@ -65,11 +65,11 @@ internal partial class Module1
     }
 
     [SuppressUnmanagedCodeSecurity]
-    internal static unsafe std.da* ConstructStringRange(std.da* _Right, std.da* _First, std.da* _Last, uint _Native_dll_reason_phase, std.da* __unnamed004)
+    internal static unsafe std.@string* ConstructStringRange(std.@string* _Right, std.@string* _First, std.@string* _Last, uint _Native_dll_reason_phase, std.@string* __unnamed004)
     {
         ulong bytes = (ulong)((byte*)_Last - (byte*)_First);
         memmove(_Right, _First, bytes);
-        return (std.da*)((byte*)_Right + bytes);
+        return (std.@string*)((byte*)_Right + bytes);
     }
 
     [DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
@@ -108,35 +108,35 @@ internal partial class Module1
 
     [DllImport("msvcp140.dll", EntryPoint = "?sputc@?$basic_streambuf@DU?$char_traits@D@std@@@std@@QEAAHD@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int StreamBufPutChar(std.el* p0, sbyte p1);
+    internal static extern unsafe int StreamBufPutChar(std.streambuf* p0, sbyte p1);
 
     [DllImport("msvcp140.dll", EntryPoint = "?fill@?$basic_ios@DU?$char_traits@D@std@@@std@@QEBADXZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte IosFill(std.ed* p0);
+    internal static extern unsafe sbyte IosFill(std.ios* p0);
 
     [DllImport("msvcp140.dll", EntryPoint = "?rdbuf@?$basic_ios@DU?$char_traits@D@std@@@std@@QEBAPEAV?$basic_streambuf@DU?$char_traits@D@std@@@2@XZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.el* IosRdbuf(std.ed* p0);
+    internal static extern unsafe std.streambuf* IosRdbuf(std.ios* p0);
 
     [DllImport("msvcp140.dll", EntryPoint = "?setstate@?$basic_ios@DU?$char_traits@D@std@@@std@@QEAAXH_N@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void IosSetState(std.ed* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+    internal static extern unsafe void IosSetState(std.ios* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
     [DllImport("msvcp140.dll", EntryPoint = "?sputn@?$basic_streambuf@DU?$char_traits@D@std@@@std@@QEAA_JPEBD_J@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe long StreamBufPutN(std.el* p0, sbyte* p1, long p2);
+    internal static extern unsafe long StreamBufPutN(std.streambuf* p0, sbyte* p1, long p2);
 
     [DllImport("msvcp140.dll", EntryPoint = "?flush@?$basic_ostream@DU?$char_traits@D@std@@@std@@QEAAAEAV12@XZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.eb* OstreamFlush(std.eb* p0);
+    internal static extern unsafe std.ostream* OstreamFlush(std.ostream* p0);
 
     [DllImport("msvcp140.dll", EntryPoint = "?_Osfx@?$basic_ostream@DU?$char_traits@D@std@@@std@@QEAAXXZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void OstreamSuffix(std.eb* p0);
+    internal static extern unsafe void OstreamSuffix(std.ostream* p0);
 
     [DllImport("msvcp140.dll", EntryPoint = "?tie@?$basic_ios@DU?$char_traits@D@std@@@std@@QEBAPEAV?$basic_ostream@DU?$char_traits@D@std@@@2@XZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.eb* IosTie(std.ed* p0);
+    internal static extern unsafe std.ostream* IosTie(std.ios* p0);
 
     [DllImport("gdi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
@@ -455,11 +455,11 @@ internal partial class Module1
 
     [DllImport("msvcp140.dll", EntryPoint = "?put@?$basic_ostream@DU?$char_traits@D@std@@@std@@QEAAAEAV12@D@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.eb* OstreamPut(std.eb* p0, sbyte p1);
+    internal static extern unsafe std.ostream* OstreamPut(std.ostream* p0, sbyte p1);
 
     [DllImport("msvcp140.dll", EntryPoint = "?widen@?$basic_ios@DU?$char_traits@D@std@@@std@@QEBADD@Z", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte IosWiden(std.ed* p0, sbyte p1);
+    internal static extern unsafe sbyte IosWiden(std.ios* p0, sbyte p1);
 
     [DllImport("advapi32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
@@ -496,19 +496,19 @@ internal partial class Module1
     internal static extern unsafe int QueryDisplayConfig(uint p0, uint* p1, DISPLAYCONFIG_PATH_INFO* p2, uint* p3, DISPLAYCONFIG_MODE_INFO* p4, DISPLAYCONFIG_TOPOLOGY_ID* p5);
 
     [SuppressUnmanagedCodeSecurity]
-    internal static unsafe std.da* MoveString(std.da* _Val)
+    internal static unsafe std.@string* MoveString(std.@string* _Val)
     {
         return _Val;
     }
 
     [SuppressUnmanagedCodeSecurity]
-    internal static unsafe std.da* CopyStringValue(std.da* _Val)
+    internal static unsafe std.@string* CopyStringValue(std.@string* _Val)
     {
         return _Val;
     }
 
     [SuppressUnmanagedCodeSecurity]
-    internal static unsafe void DestroyWideString(std.dk* _First)
+    internal static unsafe void DestroyWideString(std.wstring* _First)
     {
         ulong capacity = ((ulong*)_First)[3];
         if (capacity > 7uL) {
@@ -517,15 +517,15 @@ internal partial class Module1
     }
 
     [SuppressUnmanagedCodeSecurity]
-    internal static unsafe std.dk* ConstructStringRange(std.dk* _Right, std.dk* _First, std.dk* _Last, uint _Native_dll_reason_phase, std.dk* __unnamed004)
+    internal static unsafe std.wstring* ConstructStringRange(std.wstring* _Right, std.wstring* _First, std.wstring* _Last, uint _Native_dll_reason_phase, std.wstring* __unnamed004)
     {
         ulong bytes = (ulong)((byte*)_Last - (byte*)_First);
         memmove(_Right, _First, bytes);
-        return (std.dk*)((byte*)_Right + bytes);
+        return (std.wstring*)((byte*)_Right + bytes);
     }
 
     [SuppressUnmanagedCodeSecurity]
-    internal static unsafe void DestroyStringValue(std.da* _This)
+    internal static unsafe void DestroyStringValue(std.@string* _This)
     {
         DestroyString(_This);
     }
@@ -992,91 +992,91 @@ internal partial class Module1
         EndPaint(hWnd, &paint);
     }
 
-    internal static unsafe std.dl* DecrementIntIterator(std.dl* self)
+    internal static unsafe std.int_iterator* DecrementIntIterator(std.int_iterator* self)
     {
         *(long*)self -= 4L;
         return self;
     }
 
-    internal static unsafe std.br* VectorBegin(std.dm* self, std.br* result)
+    internal static unsafe std.vector_int_iterator* VectorBegin(std.vector_int* self, std.vector_int_iterator* result)
     {
         *(long*)result = *(long*)self;
         return result;
     }
 
-    internal static unsafe void VectorPushBack(std.dm* self, int* _Val)
+    internal static unsafe void VectorPushBack(std.vector_int* self, int* _Val)
     {
         AppendInt(self, _Val);
     }
 
-    internal static unsafe void DestroyVector(std.dm* self)
+    internal static unsafe void DestroyVector(std.vector_int* self)
     {
         FreeIntVector(self);
     }
 
-    internal static unsafe std.br* ConstructIntIterator(std.br* self, int* pointer, std._Container_base0* container)
+    internal static unsafe std.vector_int_iterator* ConstructIntIterator(std.vector_int_iterator* self, int* pointer, std._Container_base0* container)
     {
         *(long*)self = (long)pointer;
         return self;
     }
 
-    internal static unsafe void ReleaseWideStringStorage(std.ew* self)
+    internal static unsafe void ReleaseWideStringStorage(std.wstring_pair* self)
     {
     }
 
-    internal static unsafe void ReleaseStringStorage(std.ex* self)
+    internal static unsafe void ReleaseStringStorage(std.string_pair* self)
     {
     }
 
-    internal static unsafe void ReleaseWideStringValue(std.fa* self)
+    internal static unsafe void ReleaseWideStringValue(std.wstring_val* self)
     {
     }
 
-    internal static unsafe void ReleaseStringValue(std.fb* self)
+    internal static unsafe void ReleaseStringValue(std.string_val* self)
     {
     }
 
-    internal static unsafe std.br* DecrementVectorIterator(std.br* self)
+    internal static unsafe std.vector_int_iterator* DecrementVectorIterator(std.vector_int_iterator* self)
     {
         *(long*)self -= 4L;
         return self;
     }
 
-    internal static unsafe int* IteratorPointer(std.br* self)
+    internal static unsafe int* IteratorPointer(std.vector_int_iterator* self)
     {
         return (int*)*(long*)self;
     }
 
-    internal static unsafe std.fd* ConstructConstIterator(std.fd* self, int* _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.vector_int_const_iterator* ConstructConstIterator(std.vector_int_const_iterator* self, int* _Parg, std._Container_base0* _Pvector)
     {
         *(long*)self = (long)_Parg;
         return self;
     }
 
-    internal static unsafe std.fh* GetWideStringAllocator(std.dk* self)
+    internal static unsafe std.allocator_wchar* GetWideStringAllocator(std.wstring* self)
     {
-        return (std.fh*)self;
+        return (std.allocator_wchar*)self;
     }
 
-    internal static unsafe void ReleaseWideStringBuffer(std.fa._Bxty* self)
-    {
-    }
-
-    internal static unsafe std.fi* GetStringAllocator(std.da* self)
-    {
-        return (std.fi*)self;
-    }
-
-    internal static unsafe std.fi* GetStringAllocatorConst(std.da* self)
-    {
-        return (std.fi*)self;
-    }
-
-    internal static unsafe void ReleaseStringBuffer(std.fb._Bxty* self)
+    internal static unsafe void ReleaseWideStringBuffer(std.wstring_val._Bxty* self)
     {
     }
 
-    internal static unsafe std.fi* CopyStringAllocator(std.fi* self, std.fi* _Al)
+    internal static unsafe std.allocator_char* GetStringAllocator(std.@string* self)
+    {
+        return (std.allocator_char*)self;
+    }
+
+    internal static unsafe std.allocator_char* GetStringAllocatorConst(std.@string* self)
+    {
+        return (std.allocator_char*)self;
+    }
+
+    internal static unsafe void ReleaseStringBuffer(std.string_val._Bxty* self)
+    {
+    }
+
+    internal static unsafe std.allocator_char* CopyStringAllocator(std.allocator_char* self, std.allocator_char* _Al)
     {
         return self;
     }
@@ -1093,25 +1093,25 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe std.fi* ConstructStringAllocator(std.fi* self, std.fi* other)
+    internal static unsafe std.allocator_char* ConstructStringAllocator(std.allocator_char* self, std.allocator_char* other)
     {
         return self;
     }
 
-    internal static unsafe std.fd* DecrementConstIterator(std.fd* self)
+    internal static unsafe std.vector_int_const_iterator* DecrementConstIterator(std.vector_int_const_iterator* self)
     {
         *(long*)self -= 4L;
         return self;
     }
 
-    internal static unsafe int* ConstIteratorPointer(std.fd* self)
+    internal static unsafe int* ConstIteratorPointer(std.vector_int_const_iterator* self)
     {
         return (int*)*(long*)self;
     }
 
-    internal static unsafe std.fo* GetIntAllocator(std.dm* self)
+    internal static unsafe std.allocator_int* GetIntAllocator(std.vector_int* self)
     {
-        return (std.fo*)self;
+        return (std.allocator_int*)self;
     }
 
     internal static unsafe ulong* MaxOf(ulong* _Left, ulong* _Right)
@@ -1125,34 +1125,34 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.fh* GetWideStringAllocatorFromPair(std.ew* self)
+    internal static unsafe std.allocator_wchar* GetWideStringAllocatorFromPair(std.wstring_pair* self)
     {
-        return (std.fh*)self;
+        return (std.allocator_wchar*)self;
     }
 
-    internal static unsafe void ClearWideStringBuffer(std.fa._Bxty* self)
-    {
-    }
-
-    internal static unsafe std.fi* GetStringAllocatorFromPair(std.ex* self)
-    {
-        return (std.fi*)self;
-    }
-
-    internal static unsafe std.fi* GetStringAllocatorFromPairConst(std.ex* self)
-    {
-        return (std.fi*)self;
-    }
-
-    internal static unsafe void SwapStrings(std.da* self, std.da* _Right)
+    internal static unsafe void ClearWideStringBuffer(std.wstring_val._Bxty* self)
     {
     }
 
-    internal static unsafe void ClearStringBuffer(std.fb._Bxty* self)
+    internal static unsafe std.allocator_char* GetStringAllocatorFromPair(std.string_pair* self)
+    {
+        return (std.allocator_char*)self;
+    }
+
+    internal static unsafe std.allocator_char* GetStringAllocatorFromPairConst(std.string_pair* self)
+    {
+        return (std.allocator_char*)self;
+    }
+
+    internal static unsafe void SwapStrings(std.@string* self, std.@string* _Right)
     {
     }
 
-    internal static unsafe void ResetStringValue(std.fb* self)
+    internal static unsafe void ClearStringBuffer(std.string_val._Bxty* self)
+    {
+    }
+
+    internal static unsafe void ResetStringValue(std.string_val* self)
     {
     }
 
@@ -1172,9 +1172,9 @@ internal partial class Module1
         *(ushort*)_Left = *(ushort*)_Right;
     }
 
-    internal static unsafe std.fo* GetIntAllocatorFromPair(std.fu* self)
+    internal static unsafe std.allocator_int* GetIntAllocatorFromPair(std.vector_int_pair* self)
     {
-        return (std.fo*)self;
+        return (std.allocator_int*)self;
     }
 
     internal static unsafe void DestroyCharPointerRange(sbyte** _First, sbyte** _Last)
@@ -1194,7 +1194,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IntIteratorsDiffer(std.dl* _Left, std.dl* _Right)
+    internal static unsafe bool IntIteratorsDiffer(std.int_iterator* _Left, std.int_iterator* _Right)
     {
         return *(long*)_Left != *(long*)_Right;
     }
@@ -1204,7 +1204,7 @@ internal partial class Module1
         return _Val;
     }
 
-    internal static unsafe std.da* ForwardString(std.da* _Arg)
+    internal static unsafe std.@string* ForwardString(std.@string* _Arg)
     {
         return _Arg;
     }
@@ -1225,17 +1225,17 @@ internal partial class Module1
         return _Len;
     }
 
-    internal static unsafe std.fi* ForwardStringAllocator(std.fi* _Arg)
+    internal static unsafe std.allocator_char* ForwardStringAllocator(std.allocator_char* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe std.br* ForwardIterator(std.br* _Arg)
+    internal static unsafe std.vector_int_iterator* ForwardIterator(std.vector_int_iterator* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe void DestroyIntRange(int* _First, int* _Last, std.fo* _Al)
+    internal static unsafe void DestroyIntRange(int* _First, int* _Last, std.allocator_int* _Al)
     {
     }
 
@@ -1244,7 +1244,7 @@ internal partial class Module1
         return _Ptr;
     }
 
-    internal static unsafe std.fb* ForwardStringValue(std.fb* _Val)
+    internal static unsafe std.string_val* ForwardStringValue(std.string_val* _Val)
     {
         return _Val;
     }
@@ -1268,75 +1268,75 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe std.fh* ConstructWideStringAllocator(std.fh* self, std.fh* other)
+    internal static unsafe std.allocator_wchar* ConstructWideStringAllocator(std.allocator_wchar* self, std.allocator_wchar* other)
     {
         return self;
     }
 
-    internal static unsafe std.br* ToVectorIterator(std.dl* self)
+    internal static unsafe std.vector_int_iterator* ToVectorIterator(std.int_iterator* self)
     {
-        return (std.br*)self;
+        return (std.vector_int_iterator*)self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ConstIteratorsDiffer(std.fd* self, std.fd* _Right)
+    internal static unsafe bool ConstIteratorsDiffer(std.vector_int_const_iterator* self, std.vector_int_const_iterator* _Right)
     {
         return *(long*)self != *(long*)_Right;
     }
 
-    internal static unsafe std.fo* ConstructIntAllocator(std.fo* self)
+    internal static unsafe std.allocator_int* ConstructIntAllocator(std.allocator_int* self)
     {
         return self;
     }
 
-    internal static unsafe ulong WideStringMaxSize(std.dk* self)
+    internal static unsafe ulong WideStringMaxSize(std.wstring* self)
     {
         return 9223372036854775806uL;
     }
 
-    internal static unsafe std.fh* ConstructWideStringAllocator(std.fh* self)
+    internal static unsafe std.allocator_wchar* ConstructWideStringAllocator(std.allocator_wchar* self)
     {
         return self;
     }
 
-    internal static unsafe ulong StringMaxSize(std.da* self)
+    internal static unsafe ulong StringMaxSize(std.@string* self)
     {
         return 9223372036854775807uL;
     }
 
-    internal static unsafe std.fi* ConstructStringAllocator(std.fi* self)
+    internal static unsafe std.allocator_char* ConstructStringAllocator(std.allocator_char* self)
     {
         return self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ConstIteratorsEqual(std.fd* self, std.fd* _Right)
+    internal static unsafe bool ConstIteratorsEqual(std.vector_int_const_iterator* self, std.vector_int_const_iterator* _Right)
     {
         return *(long*)self == *(long*)_Right;
     }
 
-    internal static unsafe std.fh* GetWideStringAllocatorConst(std.dk* self)
+    internal static unsafe std.allocator_wchar* GetWideStringAllocatorConst(std.wstring* self)
     {
-        return (std.fh*)self;
+        return (std.allocator_wchar*)self;
     }
 
-    internal static unsafe ulong WideAllocatorMaxSize(std.fh* allocator)
+    internal static unsafe ulong WideAllocatorMaxSize(std.allocator_wchar* allocator)
     {
         return 9223372036854775807uL;
     }
 
-    internal static unsafe ulong CharAllocatorMaxSize(std.fi* allocator)
+    internal static unsafe ulong CharAllocatorMaxSize(std.allocator_char* allocator)
     {
         return 18446744073709551615uL;
     }
 
-    internal static unsafe void CompatibleIterators(std.fd* self, std.fd* _Right)
+    internal static unsafe void CompatibleIterators(std.vector_int_const_iterator* self, std.vector_int_const_iterator* _Right)
     {
     }
 
-    internal static unsafe std.fh* GetWideStringAllocatorFromPairConst(std.ew* self)
+    internal static unsafe std.allocator_wchar* GetWideStringAllocatorFromPairConst(std.wstring_pair* self)
     {
-        return (std.fh*)self;
+        return (std.allocator_wchar*)self;
     }
 
     internal static unsafe int* ForwardInt(int* _Arg)
@@ -1349,7 +1349,7 @@ internal partial class Module1
         return (sbyte*)*(long*)_It;
     }
 
-    internal static unsafe int* UnwrapIterator(std.br* _It)
+    internal static unsafe int* UnwrapIterator(std.vector_int_iterator* _It)
     {
         return (int*)*(long*)_It;
     }
@@ -1359,7 +1359,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe char* AllocateWideStringCapacity(std.fh* _Al, ulong* _Capacity)
+    internal static unsafe char* AllocateWideStringCapacity(std.allocator_wchar* _Al, ulong* _Capacity)
     {
         *(long*)_Capacity += 1L;
         var num = (ulong)(*(long*)_Capacity);
@@ -1373,12 +1373,12 @@ internal partial class Module1
         *(long*)_Obj = *(long*)value;
     }
 
-    internal static unsafe std.fi* MoveStringAllocator(std.fi* _Arg)
+    internal static unsafe std.allocator_char* MoveStringAllocator(std.allocator_char* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe sbyte* AllocateStringCapacity(std.fi* _Al, ulong* _Capacity)
+    internal static unsafe sbyte* AllocateStringCapacity(std.allocator_char* _Al, ulong* _Capacity)
     {
         *(long*)_Capacity += 1L;
         var num = (ulong)(*(long*)_Capacity);
@@ -1414,7 +1414,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe uint GenerateRandom(std.gq* self)
+    internal static unsafe uint GenerateRandom(std.random_adaptor* self)
     {
         uint num;
         do {
@@ -1423,7 +1423,7 @@ internal partial class Module1
         return num;
     }
 
-    internal static unsafe uint RandomBelow(std.gq* self, uint _Index)
+    internal static unsafe uint RandomBelow(std.random_adaptor* self, uint _Index)
     {
         uint first;
         do {
@@ -1449,22 +1449,22 @@ internal partial class Module1
         return (uint)(product >> 32);
     }
 
-    internal static unsafe std.gq* ConstructRandomAdaptor(std.gq* self, std.dp* _Func)
+    internal static unsafe std.random_adaptor* ConstructRandomAdaptor(std.random_adaptor* self, std.dp* _Func)
     {
         *(long*)self = (long)_Func;
         return self;
     }
 
-    internal static unsafe int* IteratorTarget(std.br* self)
+    internal static unsafe int* IteratorTarget(std.vector_int_iterator* self)
     {
         return (int*)*(long*)self;
     }
 
-    internal static unsafe void DestroyVectorRange(std.dm* self, int* first, int* last)
+    internal static unsafe void DestroyVectorRange(std.vector_int* self, int* first, int* last)
     {
     }
 
-    internal static unsafe ulong VectorMaxSize(std.dm* self)
+    internal static unsafe ulong VectorMaxSize(std.vector_int* self)
     {
         return 4611686018427387903uL;
     }
@@ -1477,7 +1477,7 @@ internal partial class Module1
         return _Uval - ((uint)int.MaxValue + 1u);
     }
 
-    internal static unsafe ulong RandomProduct(std.gq* self, uint _Index, uint _Niter)
+    internal static unsafe ulong RandomProduct(std.random_adaptor* self, uint _Index, uint _Niter)
     {
         uint num;
         do {
@@ -1486,7 +1486,7 @@ internal partial class Module1
         return (ulong)num * (ulong)_Index;
     }
 
-    internal static unsafe uint GenerateRandomBits(std.gq* self)
+    internal static unsafe uint GenerateRandomBits(std.random_adaptor* self)
     {
         uint num;
         do {
@@ -1495,22 +1495,22 @@ internal partial class Module1
         return num;
     }
 
-    internal static unsafe std.fo* GetIntAllocatorConst(std.dm* self)
+    internal static unsafe std.allocator_int* GetIntAllocatorConst(std.vector_int* self)
     {
-        return (std.fo*)self;
+        return (std.allocator_int*)self;
     }
 
-    internal static unsafe ulong IntAllocatorMaxSize(std.fo* allocator)
+    internal static unsafe ulong IntAllocatorMaxSize(std.allocator_int* allocator)
     {
         return 4611686018427387903uL;
     }
 
-    internal static unsafe std.fo* GetIntAllocatorFromPairConst(std.fu* self)
+    internal static unsafe std.allocator_int* GetIntAllocatorFromPairConst(std.vector_int_pair* self)
     {
-        return (std.fo*)self;
+        return (std.allocator_int*)self;
     }
 
-    internal static unsafe void DestroyIteratorRange(std.br* _First, std.br* _Last)
+    internal static unsafe void DestroyIteratorRange(std.vector_int_iterator* _First, std.vector_int_iterator* _Last)
     {
     }
 
@@ -1519,7 +1519,7 @@ internal partial class Module1
         *_Obj = *value;
     }
 
-    internal static unsafe int* AllocateIntsFor(std.fo* _Al, ulong* _Count)
+    internal static unsafe int* AllocateIntsFor(std.allocator_int* _Al, ulong* _Count)
     {
         return AllocateInts(_Al, (ulong)(*(long*)_Count));
     }
@@ -1529,7 +1529,7 @@ internal partial class Module1
         return _Ptr;
     }
 
-    internal static unsafe void ConstructIntWithAllocator(std.fo* __unnamed000, int* _Ptr, int* value)
+    internal static unsafe void ConstructIntWithAllocator(std.allocator_int* __unnamed000, int* _Ptr, int* value)
     {
         *_Ptr = *value;
     }
@@ -1539,7 +1539,7 @@ internal partial class Module1
         return (int*)*(long*)_It;
     }
 
-    internal static unsafe char* AllocateWideCharsFor(std.fh* _Al, ulong* _Count)
+    internal static unsafe char* AllocateWideCharsFor(std.allocator_wchar* _Al, ulong* _Count)
     {
         return AllocateWideChars(_Al, (ulong)(*(long*)_Count));
     }
@@ -1549,7 +1549,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe sbyte* AllocateCharsFor(std.fi* _Al, ulong* _Count)
+    internal static unsafe sbyte* AllocateCharsFor(std.allocator_char* _Al, ulong* _Count)
     {
         var num = (ulong)(*(long*)_Count);
         void* ptr;
@@ -1572,7 +1572,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe int* AllocateInts(std.fo* self, ulong _Count)
+    internal static unsafe int* AllocateInts(std.allocator_int* self, ulong _Count)
     {
         if (_Count > 4611686018427387903uL) {
             ThrowBadArrayNewLength();
@@ -1589,7 +1589,7 @@ internal partial class Module1
         return (int*)ptr;
     }
 
-    internal static unsafe char* AllocateWideChars(std.fh* self, ulong _Count)
+    internal static unsafe char* AllocateWideChars(std.allocator_wchar* self, ulong _Count)
     {
         if (_Count > 9223372036854775807uL) {
             ThrowBadArrayNewLength();
@@ -1606,7 +1606,7 @@ internal partial class Module1
         return (char*)ptr;
     }
 
-    internal static unsafe sbyte* AllocateChars(std.fi* self, ulong _Count)
+    internal static unsafe sbyte* AllocateChars(std.allocator_char* self, ulong _Count)
     {
         void* ptr;
         if (_Count >= 4096uL) {
@@ -1619,7 +1619,7 @@ internal partial class Module1
         return (sbyte*)ptr;
     }
 
-    internal static unsafe std.fi* UnwrapStringAllocator(std.fi* _Arg)
+    internal static unsafe std.allocator_char* UnwrapStringAllocator(std.allocator_char* _Arg)
     {
         return _Arg;
     }
@@ -1667,7 +1667,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool LessThan(std.ce* self, int* _Left, int* _Right)
+    internal static unsafe bool LessThan(std.less* self, int* _Left, int* _Right)
     {
         return *_Left < *_Right;
     }
@@ -1677,12 +1677,12 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe void ConstructIntInPlace(std.fo* __unnamed000, int* _Ptr, int* value)
+    internal static unsafe void ConstructIntInPlace(std.allocator_int* __unnamed000, int* _Ptr, int* value)
     {
         *_Ptr = *value;
     }
 
-    internal static unsafe void MedianOfThree(int* _First, int* _Mid, int* _Last, std.ce _Pred)
+    internal static unsafe void MedianOfThree(int* _First, int* _Mid, int* _Last, std.less _Pred)
     {
         var mid = *_Mid;
         var first = *_First;
@@ -1728,131 +1728,131 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe DISPLAYCONFIG_MODE_INFO* ModeInfoData(std.ko* self)
+    internal static unsafe DISPLAYCONFIG_MODE_INFO* ModeInfoData(std.vector_mode_info* self)
     {
         return (DISPLAYCONFIG_MODE_INFO*)*(long*)self;
     }
 
-    internal static unsafe void DestroyModeInfoVector(std.ko* self)
+    internal static unsafe void DestroyModeInfoVector(std.vector_mode_info* self)
     {
         FreeModeInfoVector(self);
     }
 
-    internal static unsafe std.kq* ConstructModeInfoAllocator(std.kq* self)
+    internal static unsafe std.allocator_mode_info* ConstructModeInfoAllocator(std.allocator_mode_info* self)
     {
         return self;
     }
 
-    internal static unsafe DISPLAYCONFIG_PATH_INFO* PathInfoData(std.kr* self)
+    internal static unsafe DISPLAYCONFIG_PATH_INFO* PathInfoData(std.vector_path_info* self)
     {
         return (DISPLAYCONFIG_PATH_INFO*)*(long*)self;
     }
 
-    internal static unsafe void DestroyPathInfoVector(std.kr* self)
+    internal static unsafe void DestroyPathInfoVector(std.vector_path_info* self)
     {
         FreePathInfoVector(self);
     }
 
-    internal static unsafe std.ks* ConstructPathInfoAllocator(std.ks* self)
+    internal static unsafe std.allocator_path_info* ConstructPathInfoAllocator(std.allocator_path_info* self)
     {
         return self;
     }
 
-    internal static unsafe tagRECT* RectAt(std.kt* self, ulong _Pos)
+    internal static unsafe tagRECT* RectAt(std.vector_rect* self, ulong _Pos)
     {
         return (tagRECT*)((long)(_Pos * 16uL) + *(long*)self);
     }
 
-    internal static unsafe void PushRect(std.kt* self, tagRECT* _Val)
+    internal static unsafe void PushRect(std.vector_rect* self, tagRECT* _Val)
     {
         AppendRect(self, _Val);
     }
 
-    internal static unsafe void DestroyRectVector(std.kt* self)
+    internal static unsafe void DestroyRectVector(std.vector_rect* self)
     {
         FreeRectVector(self);
     }
 
-    internal static unsafe HMONITOR__** MonitorAt(std.ku* self, ulong _Pos)
+    internal static unsafe HMONITOR__** MonitorAt(std.vector_monitor* self, ulong _Pos)
     {
         return (HMONITOR__**)((long)(_Pos * 8uL) + *(long*)self);
     }
 
-    internal static unsafe void PushMonitor(std.ku* self, HMONITOR__** _Val)
+    internal static unsafe void PushMonitor(std.vector_monitor* self, HMONITOR__** _Val)
     {
         AppendMonitor(self, _Val);
     }
 
-    internal static unsafe void DestroyMonitorVector(std.ku* self)
+    internal static unsafe void DestroyMonitorVector(std.vector_monitor* self)
     {
         FreeMonitorVector(self);
     }
 
-    internal static unsafe sbyte* ReleaseMarshalBuffer(msclr.interop.details.kv* self)
+    internal static unsafe sbyte* ReleaseMarshalBuffer(msclr.interop.details.char_buffer* self)
     {
         var result = *(long*)self;
         *(long*)self = 0L;
         return (sbyte*)result;
     }
 
-    internal static unsafe sbyte* GetMarshalBuffer(msclr.interop.details.kv* self)
+    internal static unsafe sbyte* GetMarshalBuffer(msclr.interop.details.char_buffer* self)
     {
         return (sbyte*)*(long*)self;
     }
 
-    internal static unsafe void FreeMarshalBuffer(msclr.interop.details.kv* self)
+    internal static unsafe void FreeMarshalBuffer(msclr.interop.details.char_buffer* self)
     {
         FreeBuffer((void*)*(long*)self);
     }
 
-    internal static unsafe msclr.interop.details.kv* ConstructMarshalBuffer(msclr.interop.details.kv* self, ulong _size)
+    internal static unsafe msclr.interop.details.char_buffer* ConstructMarshalBuffer(msclr.interop.details.char_buffer* self, ulong _size)
     {
         *(long*)self = (long)AllocateBuffer(_size);
         return self;
     }
 
-    internal static unsafe std.jp* ConstructWideStringIterator(std.jp* self, char* pointer, std._Container_base0* container)
+    internal static unsafe std.wstring_iterator* ConstructWideStringIterator(std.wstring_iterator* self, char* pointer, std._Container_base0* container)
     {
         *(long*)self = (long)pointer;
         return self;
     }
 
-    internal static unsafe std.kx* ConstructWideStringConstIterator(std.kx* self, char* _Parg, std._Container_base0* _Pstring)
+    internal static unsafe std.wstring_const_iterator* ConstructWideStringConstIterator(std.wstring_const_iterator* self, char* _Parg, std._Container_base0* _Pstring)
     {
         *(long*)self = (long)_Parg;
         return self;
     }
 
-    internal static unsafe std.fh* CopyWideStringAllocator(std.fh* self, std.fh* _Al)
+    internal static unsafe std.allocator_wchar* CopyWideStringAllocator(std.allocator_wchar* self, std.allocator_wchar* _Al)
     {
         return self;
     }
 
-    internal static unsafe std.kq* GetModeInfoAllocator(std.ko* self)
+    internal static unsafe std.allocator_mode_info* GetModeInfoAllocator(std.vector_mode_info* self)
     {
-        return (std.kq*)self;
+        return (std.allocator_mode_info*)self;
     }
 
-    internal static unsafe std.ks* GetPathInfoAllocator(std.kr* self)
+    internal static unsafe std.allocator_path_info* GetPathInfoAllocator(std.vector_path_info* self)
     {
-        return (std.ks*)self;
+        return (std.allocator_path_info*)self;
     }
 
-    internal static unsafe std.ky* GetRectAllocator(std.kt* self)
+    internal static unsafe std.allocator_rect* GetRectAllocator(std.vector_rect* self)
     {
-        return (std.ky*)self;
+        return (std.allocator_rect*)self;
     }
 
-    internal static unsafe std.kz* GetMonitorAllocator(std.ku* self)
+    internal static unsafe std.allocator_monitor* GetMonitorAllocator(std.vector_monitor* self)
     {
-        return (std.kz*)self;
+        return (std.allocator_monitor*)self;
     }
 
-    internal static unsafe void SwapWideStrings(std.dk* self, std.dk* _Right)
+    internal static unsafe void SwapWideStrings(std.wstring* self, std.wstring* _Right)
     {
     }
 
-    internal static unsafe void ResetWideStringValue(std.fa* self)
+    internal static unsafe void ResetWideStringValue(std.wstring_val* self)
     {
     }
 
@@ -1862,27 +1862,27 @@ internal partial class Module1
         return _First1;
     }
 
-    internal static unsafe std.kq* GetModeInfoAllocatorFromPair(std.la* self)
+    internal static unsafe std.allocator_mode_info* GetModeInfoAllocatorFromPair(std.mode_info_pair* self)
     {
-        return (std.kq*)self;
+        return (std.allocator_mode_info*)self;
     }
 
-    internal static unsafe std.ks* GetPathInfoAllocatorFromPair(std.lb* self)
+    internal static unsafe std.allocator_path_info* GetPathInfoAllocatorFromPair(std.path_info_pair* self)
     {
-        return (std.ks*)self;
+        return (std.allocator_path_info*)self;
     }
 
-    internal static unsafe std.ky* GetRectAllocatorFromPair(std.lc* self)
+    internal static unsafe std.allocator_rect* GetRectAllocatorFromPair(std.rect_pair* self)
     {
-        return (std.ky*)self;
+        return (std.allocator_rect*)self;
     }
 
-    internal static unsafe std.kz* GetMonitorAllocatorFromPair(std.ld* self)
+    internal static unsafe std.allocator_monitor* GetMonitorAllocatorFromPair(std.monitor_pair* self)
     {
-        return (std.kz*)self;
+        return (std.allocator_monitor*)self;
     }
 
-    internal static unsafe char* UnwrapWideStringIterator(std.jp* _It)
+    internal static unsafe char* UnwrapWideStringIterator(std.wstring_iterator* _It)
     {
         return (char*)*(long*)_It;
     }
@@ -1902,7 +1902,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe int CopyName(a.lf* _Destination, sbyte* _Source)
+    internal static unsafe int CopyName(a.name_buffer* _Destination, sbyte* _Source)
     {
         return strcpy_s((sbyte*)_Destination, 128uL, _Source);
     }
@@ -1917,7 +1917,7 @@ internal partial class Module1
         return _Ptr;
     }
 
-    internal static unsafe std.dk* ForwardWideString(std.dk* _Arg)
+    internal static unsafe std.wstring* ForwardWideString(std.wstring* _Arg)
     {
         return _Arg;
     }
@@ -1927,29 +1927,29 @@ internal partial class Module1
         return _Ptr;
     }
 
-    internal static unsafe std.fa* ForwardWideStringValue(std.fa* _Val)
+    internal static unsafe std.wstring_val* ForwardWideStringValue(std.wstring_val* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe std.fh* ForwardWideStringAllocator(std.fh* _Arg)
+    internal static unsafe std.allocator_wchar* ForwardWideStringAllocator(std.allocator_wchar* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe void DestroyModeInfoRange(DISPLAYCONFIG_MODE_INFO* _First, DISPLAYCONFIG_MODE_INFO* _Last, std.kq* _Al)
+    internal static unsafe void DestroyModeInfoRange(DISPLAYCONFIG_MODE_INFO* _First, DISPLAYCONFIG_MODE_INFO* _Last, std.allocator_mode_info* _Al)
     {
     }
 
-    internal static unsafe void DestroyPathInfoRange(DISPLAYCONFIG_PATH_INFO* _First, DISPLAYCONFIG_PATH_INFO* _Last, std.ks* _Al)
+    internal static unsafe void DestroyPathInfoRange(DISPLAYCONFIG_PATH_INFO* _First, DISPLAYCONFIG_PATH_INFO* _Last, std.allocator_path_info* _Al)
     {
     }
 
-    internal static unsafe void DestroyRectRange(tagRECT* _First, tagRECT* _Last, std.ky* _Al)
+    internal static unsafe void DestroyRectRange(tagRECT* _First, tagRECT* _Last, std.allocator_rect* _Al)
     {
     }
 
-    internal static unsafe void DestroyMonitorRange(HMONITOR__** _First, HMONITOR__** _Last, std.kz* _Al)
+    internal static unsafe void DestroyMonitorRange(HMONITOR__** _First, HMONITOR__** _Last, std.allocator_monitor* _Al)
     {
     }
 
@@ -1959,34 +1959,34 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe std.kq* ConstructModeInfoAllocator(std.kq* self, std.kq* other)
+    internal static unsafe std.allocator_mode_info* ConstructModeInfoAllocator(std.allocator_mode_info* self, std.allocator_mode_info* other)
     {
         return self;
     }
 
     [SpecialName]
-    internal static unsafe std.ks* ConstructPathInfoAllocator(std.ks* self, std.ks* other)
+    internal static unsafe std.allocator_path_info* ConstructPathInfoAllocator(std.allocator_path_info* self, std.allocator_path_info* other)
     {
         return self;
     }
 
-    internal static unsafe void ReleasePathInfoGuard(std.lg* self)
+    internal static unsafe void ReleasePathInfoGuard(std.path_info_guard* self)
     {
         var num = (ulong)(*(long*)self);
         if (num != 0uL) {
-            FreePathInfoVector((std.kr*)num);
+            FreePathInfoVector((std.vector_path_info*)num);
         }
     }
 
-    internal static unsafe void ReleaseModeInfoGuard(std.lh* self)
+    internal static unsafe void ReleaseModeInfoGuard(std.mode_info_guard* self)
     {
         var num = (ulong)(*(long*)self);
         if (num != 0uL) {
-            FreeModeInfoVector((std.ko*)num);
+            FreeModeInfoVector((std.vector_mode_info*)num);
         }
     }
 
-    internal static unsafe void ReserveModeInfos(std.ko* self, ulong _Newcapacity)
+    internal static unsafe void ReserveModeInfos(std.vector_mode_info* self, ulong _Newcapacity)
     {
         if (_Newcapacity > 288230376151711743uL) {
             ThrowModeInfoVectorTooLong();
@@ -1994,7 +1994,7 @@ internal partial class Module1
         ReallocateModeInfos(self, _Newcapacity);
     }
 
-    internal static unsafe void ReservePathInfos(std.kr* self, ulong _Newcapacity)
+    internal static unsafe void ReservePathInfos(std.vector_path_info* self, ulong _Newcapacity)
     {
         if (_Newcapacity > 256204778801521550uL) {
             ThrowPathInfoVectorTooLong();
@@ -2002,59 +2002,59 @@ internal partial class Module1
         ReallocatePathInfos(self, _Newcapacity);
     }
 
-    internal static unsafe std.ky* ConstructRectAllocator(std.ky* self)
+    internal static unsafe std.allocator_rect* ConstructRectAllocator(std.allocator_rect* self)
     {
         return self;
     }
 
-    internal static unsafe std.kz* ConstructMonitorAllocator(std.kz* self)
+    internal static unsafe std.allocator_monitor* ConstructMonitorAllocator(std.allocator_monitor* self)
     {
         return self;
     }
 
-    internal static unsafe char* WideStringIteratorPointer(std.jp* self)
+    internal static unsafe char* WideStringIteratorPointer(std.wstring_iterator* self)
     {
         return (char*)*(long*)self;
     }
 
-    internal static unsafe ulong ModeInfoMaxSize(std.ko* self)
+    internal static unsafe ulong ModeInfoMaxSize(std.vector_mode_info* self)
     {
         return 288230376151711743uL;
     }
 
-    internal static unsafe ulong PathInfoMaxSize(std.kr* self)
+    internal static unsafe ulong PathInfoMaxSize(std.vector_path_info* self)
     {
         return 256204778801521550uL;
     }
 
-    internal static unsafe std.kq* GetModeInfoAllocatorConst(std.ko* self)
+    internal static unsafe std.allocator_mode_info* GetModeInfoAllocatorConst(std.vector_mode_info* self)
     {
-        return (std.kq*)self;
+        return (std.allocator_mode_info*)self;
     }
 
-    internal static unsafe ulong ModeInfoAllocatorMaxSize(std.kq* allocator)
+    internal static unsafe ulong ModeInfoAllocatorMaxSize(std.allocator_mode_info* allocator)
     {
         return 288230376151711743uL;
     }
 
-    internal static unsafe std.ks* GetPathInfoAllocatorConst(std.kr* self)
+    internal static unsafe std.allocator_path_info* GetPathInfoAllocatorConst(std.vector_path_info* self)
     {
-        return (std.ks*)self;
+        return (std.allocator_path_info*)self;
     }
 
-    internal static unsafe ulong PathInfoAllocatorMaxSize(std.ks* allocator)
+    internal static unsafe ulong PathInfoAllocatorMaxSize(std.allocator_path_info* allocator)
     {
         return 256204778801521550uL;
     }
 
-    internal static unsafe std.kq* GetModeInfoAllocatorFromPairConst(std.la* self)
+    internal static unsafe std.allocator_mode_info* GetModeInfoAllocatorFromPairConst(std.mode_info_pair* self)
     {
-        return (std.kq*)self;
+        return (std.allocator_mode_info*)self;
     }
 
-    internal static unsafe std.ks* GetPathInfoAllocatorFromPairConst(std.lb* self)
+    internal static unsafe std.allocator_path_info* GetPathInfoAllocatorFromPairConst(std.path_info_pair* self)
     {
-        return (std.ks*)self;
+        return (std.allocator_path_info*)self;
     }
 
     internal static unsafe char* DereferenceWideCharPointer(char** _It)
@@ -2062,7 +2062,7 @@ internal partial class Module1
         return (char*)*(long*)_It;
     }
 
-    internal static unsafe void DestroyWideStringIteratorRange(std.jp* _First, std.jp* _Last)
+    internal static unsafe void DestroyWideStringIteratorRange(std.wstring_iterator* _First, std.wstring_iterator* _Last)
     {
     }
 
@@ -2086,12 +2086,12 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.kq* ForwardModeInfoAllocator(std.kq* _Arg)
+    internal static unsafe std.allocator_mode_info* ForwardModeInfoAllocator(std.allocator_mode_info* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe std.ks* ForwardPathInfoAllocator(std.ks* _Arg)
+    internal static unsafe std.allocator_path_info* ForwardPathInfoAllocator(std.allocator_path_info* _Arg)
     {
         return _Arg;
     }
@@ -2106,7 +2106,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.fh* PassWideStringAllocator(std.fh* _Arg)
+    internal static unsafe std.allocator_wchar* PassWideStringAllocator(std.allocator_wchar* _Arg)
     {
         return _Arg;
     }
@@ -2116,7 +2116,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.fh* RelayWideStringAllocator(std.fh* _Arg)
+    internal static unsafe std.allocator_wchar* RelayWideStringAllocator(std.allocator_wchar* _Arg)
     {
         return _Arg;
     }
@@ -2127,38 +2127,38 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool AllocatorsEqual(std.fh* _Lhs, std.fh* _Rhs)
+    internal static unsafe bool AllocatorsEqual(std.allocator_wchar* _Lhs, std.allocator_wchar* _Rhs)
     {
         return true;
     }
 
-    internal static unsafe DISPLAYCONFIG_MODE_INFO* AllocateModeInfosFor(std.kq* _Al, ulong* _Count)
+    internal static unsafe DISPLAYCONFIG_MODE_INFO* AllocateModeInfosFor(std.allocator_mode_info* _Al, ulong* _Count)
     {
         return AllocateModeInfos(_Al, (ulong)(*(long*)_Count));
     }
 
-    internal static unsafe DISPLAYCONFIG_PATH_INFO* AllocatePathInfosFor(std.ks* _Al, ulong* _Count)
+    internal static unsafe DISPLAYCONFIG_PATH_INFO* AllocatePathInfosFor(std.allocator_path_info* _Al, ulong* _Count)
     {
         return AllocatePathInfos(_Al, (ulong)(*(long*)_Count));
     }
 
-    internal static unsafe void ReleaseModeInfoStorage(std.lo* self)
+    internal static unsafe void ReleaseModeInfoStorage(std.mode_info_storage* self)
     {
     }
 
-    internal static unsafe void ReleasePathInfoStorage(std.lp* self)
+    internal static unsafe void ReleasePathInfoStorage(std.path_info_storage* self)
     {
     }
 
-    internal static unsafe void ReleaseStringGuard(std.lq* self)
+    internal static unsafe void ReleaseStringGuard(std.string_guard* self)
     {
         var num = (ulong)(*(long*)self);
         if (num != 0uL) {
-            DestroyString((std.da*)num);
+            DestroyString((std.@string*)num);
         }
     }
 
-    internal static unsafe DISPLAYCONFIG_MODE_INFO* AllocateModeInfos(std.kq* self, ulong _Count)
+    internal static unsafe DISPLAYCONFIG_MODE_INFO* AllocateModeInfos(std.allocator_mode_info* self, ulong _Count)
     {
         if (_Count > 288230376151711743uL) {
             ThrowBadArrayNewLength();
@@ -2175,7 +2175,7 @@ internal partial class Module1
         return (DISPLAYCONFIG_MODE_INFO*)ptr;
     }
 
-    internal static unsafe DISPLAYCONFIG_PATH_INFO* AllocatePathInfos(std.ks* self, ulong _Count)
+    internal static unsafe DISPLAYCONFIG_PATH_INFO* AllocatePathInfos(std.allocator_path_info* self, ulong _Count)
     {
         if (_Count > 256204778801521550uL) {
             ThrowBadArrayNewLength();
@@ -2192,55 +2192,55 @@ internal partial class Module1
         return (DISPLAYCONFIG_PATH_INFO*)ptr;
     }
 
-    internal static unsafe void DestroyRectVectorRange(std.kt* self, tagRECT* first, tagRECT* last)
+    internal static unsafe void DestroyRectVectorRange(std.vector_rect* self, tagRECT* first, tagRECT* last)
     {
     }
 
-    internal static unsafe ulong RectVectorMaxSize(std.kt* self)
-    {
-        return 1152921504606846975uL;
-    }
-
-    internal static unsafe void DestroyMonitorVectorRange(std.ku* self, HMONITOR__** first, HMONITOR__** last)
-    {
-    }
-
-    internal static unsafe ulong MonitorVectorMaxSize(std.ku* self)
-    {
-        return 2305843009213693951uL;
-    }
-
-    internal static unsafe std.ky* GetRectAllocatorConst(std.kt* self)
-    {
-        return (std.ky*)self;
-    }
-
-    internal static unsafe ulong RectAllocatorMaxSize(std.ky* allocator)
+    internal static unsafe ulong RectVectorMaxSize(std.vector_rect* self)
     {
         return 1152921504606846975uL;
     }
 
-    internal static unsafe std.kz* GetMonitorAllocatorConst(std.ku* self)
+    internal static unsafe void DestroyMonitorVectorRange(std.vector_monitor* self, HMONITOR__** first, HMONITOR__** last)
     {
-        return (std.kz*)self;
     }
 
-    internal static unsafe ulong MonitorAllocatorMaxSize(std.kz* allocator)
+    internal static unsafe ulong MonitorVectorMaxSize(std.vector_monitor* self)
     {
         return 2305843009213693951uL;
     }
 
-    internal static unsafe std.ky* GetRectAllocatorFromPairConst(std.lc* self)
+    internal static unsafe std.allocator_rect* GetRectAllocatorConst(std.vector_rect* self)
     {
-        return (std.ky*)self;
+        return (std.allocator_rect*)self;
     }
 
-    internal static unsafe std.kz* GetMonitorAllocatorFromPairConst(std.ld* self)
+    internal static unsafe ulong RectAllocatorMaxSize(std.allocator_rect* allocator)
     {
-        return (std.kz*)self;
+        return 1152921504606846975uL;
     }
 
-    internal static unsafe tagRECT* AllocateRectsFor(std.ky* _Al, ulong* _Count)
+    internal static unsafe std.allocator_monitor* GetMonitorAllocatorConst(std.vector_monitor* self)
+    {
+        return (std.allocator_monitor*)self;
+    }
+
+    internal static unsafe ulong MonitorAllocatorMaxSize(std.allocator_monitor* allocator)
+    {
+        return 2305843009213693951uL;
+    }
+
+    internal static unsafe std.allocator_rect* GetRectAllocatorFromPairConst(std.rect_pair* self)
+    {
+        return (std.allocator_rect*)self;
+    }
+
+    internal static unsafe std.allocator_monitor* GetMonitorAllocatorFromPairConst(std.monitor_pair* self)
+    {
+        return (std.allocator_monitor*)self;
+    }
+
+    internal static unsafe tagRECT* AllocateRectsFor(std.allocator_rect* _Al, ulong* _Count)
     {
         return AllocateRects(_Al, (ulong)(*(long*)_Count));
     }
@@ -2260,7 +2260,7 @@ internal partial class Module1
         *(long*)_Obj = *(long*)value;
     }
 
-    internal static unsafe HMONITOR__** AllocateMonitorsFor(std.kz* _Al, ulong* _Count)
+    internal static unsafe HMONITOR__** AllocateMonitorsFor(std.allocator_monitor* _Al, ulong* _Count)
     {
         return AllocateMonitors(_Al, (ulong)(*(long*)_Count));
     }
@@ -2270,7 +2270,7 @@ internal partial class Module1
         return _Ptr;
     }
 
-    internal static unsafe void ConstructMonitorInPlace(std.kz* __unnamed000, HMONITOR__** _Ptr, HMONITOR__** value)
+    internal static unsafe void ConstructMonitorInPlace(std.allocator_monitor* __unnamed000, HMONITOR__** _Ptr, HMONITOR__** value)
     {
         *(long*)_Ptr = *(long*)value;
     }
@@ -2280,7 +2280,7 @@ internal partial class Module1
         return (HMONITOR__**)*(long*)_It;
     }
 
-    internal static unsafe std.fh* MoveWideStringAllocator(std.fh* _Arg)
+    internal static unsafe std.allocator_wchar* MoveWideStringAllocator(std.allocator_wchar* _Arg)
     {
         return _Arg;
     }
@@ -2301,15 +2301,15 @@ internal partial class Module1
         return _Count * 72u;
     }
 
-    internal static unsafe void ReleaseRectStorage(std.lt* self)
+    internal static unsafe void ReleaseRectStorage(std.rect_storage* self)
     {
     }
 
-    internal static unsafe void ReleaseMonitorStorage(std.lu* self)
+    internal static unsafe void ReleaseMonitorStorage(std.monitor_storage* self)
     {
     }
 
-    internal static unsafe tagRECT* AllocateRects(std.ky* self, ulong _Count)
+    internal static unsafe tagRECT* AllocateRects(std.allocator_rect* self, ulong _Count)
     {
         if (_Count > 1152921504606846975uL) {
             ThrowBadArrayNewLength();
@@ -2326,7 +2326,7 @@ internal partial class Module1
         return (tagRECT*)ptr;
     }
 
-    internal static unsafe HMONITOR__** AllocateMonitors(std.kz* self, ulong _Count)
+    internal static unsafe HMONITOR__** AllocateMonitors(std.allocator_monitor* self, ulong _Count)
     {
         if (_Count > 2305843009213693951uL) {
             ThrowBadArrayNewLength();
@@ -2409,7 +2409,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe void ConstructMonitorValue(std.kz* __unnamed000, HMONITOR__** _Ptr, HMONITOR__** value)
+    internal static unsafe void ConstructMonitorValue(std.allocator_monitor* __unnamed000, HMONITOR__** _Ptr, HMONITOR__** value)
     {
         *(long*)_Ptr = *(long*)value;
     }
@@ -2828,52 +2828,52 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void AppendInt(std.dm* self, int* _Val)
+    internal static unsafe void AppendInt(std.vector_int* self, int* _Val)
     {
         AppendToVector((void**)self, _Val, 4uL);
     }
 
-    internal static unsafe void AppendRect(std.kt* self, tagRECT* _Val)
+    internal static unsafe void AppendRect(std.vector_rect* self, tagRECT* _Val)
     {
         AppendToVector((void**)self, _Val, 16uL);
     }
 
-    internal static unsafe void AppendMonitor(std.ku* self, HMONITOR__** _Val)
+    internal static unsafe void AppendMonitor(std.vector_monitor* self, HMONITOR__** _Val)
     {
         AppendToVector((void**)self, _Val, 8uL);
     }
 
-    internal static unsafe void ReallocateModeInfos(std.ko* self, ulong _Newcapacity)
+    internal static unsafe void ReallocateModeInfos(std.vector_mode_info* self, ulong _Newcapacity)
     {
         ReserveVector((void**)self, _Newcapacity, 64uL);
     }
 
-    internal static unsafe void ReallocatePathInfos(std.kr* self, ulong _Newcapacity)
+    internal static unsafe void ReallocatePathInfos(std.vector_path_info* self, ulong _Newcapacity)
     {
         ReserveVector((void**)self, _Newcapacity, 72uL);
     }
 
-    internal static unsafe void FreeIntVector(std.dm* self)
+    internal static unsafe void FreeIntVector(std.vector_int* self)
     {
         FreeVector((void**)self);
     }
 
-    internal static unsafe void FreeModeInfoVector(std.ko* self)
+    internal static unsafe void FreeModeInfoVector(std.vector_mode_info* self)
     {
         FreeVector((void**)self);
     }
 
-    internal static unsafe void FreePathInfoVector(std.kr* self)
+    internal static unsafe void FreePathInfoVector(std.vector_path_info* self)
     {
         FreeVector((void**)self);
     }
 
-    internal static unsafe void FreeRectVector(std.kt* self)
+    internal static unsafe void FreeRectVector(std.vector_rect* self)
     {
         FreeVector((void**)self);
     }
 
-    internal static unsafe void FreeMonitorVector(std.ku* self)
+    internal static unsafe void FreeMonitorVector(std.vector_monitor* self)
     {
         FreeVector((void**)self);
     }
