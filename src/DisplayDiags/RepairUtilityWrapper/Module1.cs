@@ -624,7 +624,7 @@ internal partial class Module1
 
     internal static long MaxStreamSize()
     {
-        return 9223372036854775807L;
+        return long.MaxValue;
     }
 
     internal static unsafe void* AllocateBytes(ulong _Bytes)
@@ -1301,7 +1301,7 @@ internal partial class Module1
 
     internal static unsafe ulong StringMaxSize(std.@string* self)
     {
-        return 9223372036854775807uL;
+        return long.MaxValue;
     }
 
     internal static unsafe std.allocator_char* ConstructStringAllocator(std.allocator_char* self)
@@ -1322,12 +1322,12 @@ internal partial class Module1
 
     internal static unsafe ulong WideAllocatorMaxSize(std.allocator_wchar* allocator)
     {
-        return 9223372036854775807uL;
+        return long.MaxValue;
     }
 
     internal static unsafe ulong CharAllocatorMaxSize(std.allocator_char* allocator)
     {
-        return 18446744073709551615uL;
+        return ulong.MaxValue;
     }
 
     internal static unsafe void CompatibleIterators(std.vector_int_const_iterator* self, std.vector_int_const_iterator* _Right)
@@ -1419,7 +1419,7 @@ internal partial class Module1
         uint num;
         do {
             num = CallRandomDevice(*(long*)self);
-        } while (num > 4294967295u);
+        } while (num > uint.MaxValue);
         return num;
     }
 
@@ -1491,7 +1491,7 @@ internal partial class Module1
         uint num;
         do {
             num = CallRandomDevice(*(long*)self);
-        } while (num > 4294967295u);
+        } while (num > uint.MaxValue);
         return num;
     }
 
@@ -1591,7 +1591,7 @@ internal partial class Module1
 
     internal static unsafe char* AllocateWideChars(std.allocator_wchar* self, ulong _Count)
     {
-        if (_Count > 9223372036854775807uL) {
+        if (_Count > long.MaxValue) {
             ThrowBadArrayNewLength();
         }
         var num = _Count * 2uL;
@@ -1655,7 +1655,7 @@ internal partial class Module1
 
     internal static ulong WideCharBytes(ulong _Count)
     {
-        if (_Count > 9223372036854775807uL) {
+        if (_Count > long.MaxValue) {
             ThrowBadArrayNewLength();
         }
         return _Count * 2u;
@@ -1716,7 +1716,7 @@ internal partial class Module1
 
     internal static unsafe string ToManagedString(char* _src, ulong _count)
     {
-        if (_count > 2147483647uL) {
+        if (_count > int.MaxValue) {
             throw new ArgumentOutOfRangeException("Size of string exceeds INT_MAX.");
         }
         return new string(_src, 0, (int)_count);
@@ -2423,7 +2423,7 @@ internal partial class Module1
 
     internal static void ThrowNestedException(Exception innerException, Exception nestedException)
     {
-        throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException(CrtImplementationDetails.ModuleLoadException.Nested, innerException, nestedException);
     }
 
     internal static void ThrowModuleLoadException(string errorMessage)
