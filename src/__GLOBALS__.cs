@@ -411,8 +411,7 @@ namespace msclr.interop
 
 		public unsafe UnicodeBufferMarshaler(char** _to_object, string _from_object)
 		{
-			nint intPtr = Marshal.StringToHGlobalUni(_from_object);
-			_ip = intPtr;
+			_ip = Marshal.StringToHGlobalUni(_from_object);
 			*_to_object = (char*)_ip.ToPointer();
 			GC.KeepAlive(this);
 		}
@@ -522,24 +521,24 @@ namespace DisplayDiagEvents
 		public unsafe DisplayDiagWrapper()
 		{
 			Diagnostic.TestEvent* ptr = (Diagnostic.TestEvent*)Module1.@new(1ul);
-			bool flag = false;
+			bool constructed = false;
 			Diagnostic.TestEvent* displayTest;
 			try
 			{
 				if (ptr != null)
 				{
 					displayTest = Module1.ConstructTestEvent(ptr);
-					flag = true;
+					constructed = true;
 				}
 				else
 				{
 					displayTest = null;
-					flag = true;
+					constructed = true;
 				}
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					Module1.delete(ptr, 1ul);
 				}
@@ -553,16 +552,14 @@ namespace DisplayDiagEvents
 
 		private unsafe void ReleaseResources()
 		{
-			Diagnostic.TestEvent* displayTest = DisplayTest;
-			if (displayTest != null)
+			if (DisplayTest != null)
 			{
-				Module1.delete(displayTest, 1ul);
+				Module1.delete(DisplayTest, 1ul);
 				DisplayTest = null;
 			}
-			DISPLAY_DEVICE_INFO* dSPLAY_DEVICE_INFO = displayInfo;
-			if (dSPLAY_DEVICE_INFO != null)
+			if (displayInfo != null)
 			{
-				Module1.FreeBuffer(dSPLAY_DEVICE_INFO);
+				Module1.FreeBuffer(displayInfo);
 				displayInfo = null;
 				displayCount = 0;
 			}
@@ -769,8 +766,7 @@ namespace CrtImplementationDetails
 		protected ModuleLoadExceptionHandlerException(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
-			string name = "NestedException";
-			NestedException = (System.Exception)info.GetValue(name, typeof(System.Exception));
+			NestedException = (System.Exception)info.GetValue("NestedException", typeof(System.Exception));
 			GC.KeepAlive(this);
 		}
 
@@ -794,59 +790,41 @@ namespace CrtImplementationDetails
 
 		public override string ToString()
 		{
-			string text;
+			string innerText;
 			if (base.InnerException != null)
 			{
-				text = ((object)base.InnerException).ToString();
+				innerText = base.InnerException.ToString();
 			}
 			else
 			{
-				text = string.Empty;
+				innerText = string.Empty;
 			}
-			string text2;
+			string nestedText;
 			if (NestedException != null)
 			{
-				text2 = ((object)NestedException).ToString();
+				nestedText = NestedException.ToString();
 			}
 			else
 			{
-				text2 = string.Empty;
+				nestedText = string.Empty;
 			}
-			string text4;
+			string message;
 			if (base.Message != null)
 			{
-				text4 = base.Message;
+				message = base.Message;
 			}
 			else
 			{
-				text4 = string.Empty;
-			}
-			string text5;
-			if (text != null)
-			{
-				text5 = text;
-			}
-			else
-			{
-				text5 = string.Empty;
-			}
-			string text6;
-			if (text2 != null)
-			{
-				text6 = text2;
-			}
-			else
-			{
-				text6 = string.Empty;
+				message = string.Empty;
 			}
 			object[] args = new object[4]
 			{
 				GetType(),
-				text4,
-				text5,
-				text6
+				message,
+				innerText,
+				nestedText
 			};
-			string result = string.Format("\n{0}: {1}\n--- Start of primary exception ---\n{2}\n--- End of primary exception ---\n\n--- Start of nested exception ---\n{3}\n--- End of nested exception ---\n", args);
+			string result = string.Format(formatString, args);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -855,8 +833,7 @@ namespace CrtImplementationDetails
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
-			System.Exception nestedException = NestedException;
-			info.AddValue("NestedException", nestedException, typeof(System.Exception));
+			info.AddValue("NestedException", NestedException, typeof(System.Exception));
 			GC.KeepAlive(this);
 		}
 	}

@@ -65,7 +65,7 @@ internal partial class Module1
     }
 
     [SuppressUnmanagedCodeSecurity]
-    internal static unsafe std.@string* ConstructStringRange(std.@string* _Right, std.@string* _First, std.@string* _Last, uint _Native_dll_reason_phase, std.@string* __unnamed004)
+    internal static unsafe std.@string* ConstructStringRange(std.@string* _Right, std.@string* _First, std.@string* _Last, uint __unnamed003, std.@string* __unnamed004)
     {
         ulong bytes = (ulong)((byte*)_Last - (byte*)_First);
         memmove(_Right, _First, bytes);
@@ -517,7 +517,7 @@ internal partial class Module1
     }
 
     [SuppressUnmanagedCodeSecurity]
-    internal static unsafe std.wstring* ConstructStringRange(std.wstring* _Right, std.wstring* _First, std.wstring* _Last, uint _Native_dll_reason_phase, std.wstring* __unnamed004)
+    internal static unsafe std.wstring* ConstructStringRange(std.wstring* _Right, std.wstring* _First, std.wstring* _Last, uint __unnamed003, std.wstring* __unnamed004)
     {
         ulong bytes = (ulong)((byte*)_Last - (byte*)_First);
         memmove(_Right, _First, bytes);
@@ -1117,7 +1117,7 @@ internal partial class Module1
     internal static unsafe ulong* MaxOf(ulong* _Left, ulong* _Right)
     {
         ulong* result;
-        if ((ulong)(*(long*)_Left) >= *(ulong*)_Right) {
+        if (*_Left >= *_Right) {
             result = _Left;
         } else {
             result = _Right;
@@ -1169,7 +1169,7 @@ internal partial class Module1
 
     internal static unsafe void AssignWideChar(char* _Left, char* _Right)
     {
-        *(ushort*)_Left = *(ushort*)_Right;
+        *_Left = *_Right;
     }
 
     internal static unsafe std.allocator_int* GetIntAllocatorFromPair(std.vector_int_pair* self)
@@ -1212,7 +1212,7 @@ internal partial class Module1
     internal static unsafe ulong* MinOf(ulong* _Left, ulong* _Right)
     {
         ulong* result;
-        if (*(ulong*)_Right >= (ulong)(*(long*)_Left)) {
+        if (*_Right >= *_Left) {
             result = _Left;
         } else {
             result = _Right;
@@ -1251,7 +1251,7 @@ internal partial class Module1
 
     internal static unsafe void ConstructCharPointer(sbyte** _Obj, sbyte** value)
     {
-        *(long*)_Obj = *(long*)value;
+        *_Obj = *value;
     }
 
     internal static unsafe sbyte* ForwardChars(sbyte* _Ptr)
@@ -1346,7 +1346,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* DereferenceCharPointer(sbyte** _It)
     {
-        return (sbyte*)*(long*)_It;
+        return *_It;
     }
 
     internal static unsafe int* UnwrapIterator(std.vector_int_iterator* _It)
@@ -1361,16 +1361,15 @@ internal partial class Module1
 
     internal static unsafe char* AllocateWideStringCapacity(std.allocator_wchar* _Al, ulong* _Capacity)
     {
-        *(long*)_Capacity += 1L;
-        var num = (ulong)(*(long*)_Capacity);
-        var result = AllocateWideChars(_Al, num);
-        *(long*)_Capacity -= 1L;
+        *_Capacity += 1uL;
+        var result = AllocateWideChars(_Al, *_Capacity);
+        *_Capacity -= 1uL;
         return result;
     }
 
     internal static unsafe void ConstructWideCharPointer(char** _Obj, char** value)
     {
-        *(long*)_Obj = *(long*)value;
+        *_Obj = *value;
     }
 
     internal static unsafe std.allocator_char* MoveStringAllocator(std.allocator_char* _Arg)
@@ -1380,8 +1379,8 @@ internal partial class Module1
 
     internal static unsafe sbyte* AllocateStringCapacity(std.allocator_char* _Al, ulong* _Capacity)
     {
-        *(long*)_Capacity += 1L;
-        var num = (ulong)(*(long*)_Capacity);
+        *_Capacity += 1uL;
+        var num = *_Capacity;
         void* ptr;
         if (num >= 4096uL) {
             ptr = AllocateLargeBlock(num);
@@ -1390,13 +1389,13 @@ internal partial class Module1
         } else {
             ptr = null;
         }
-        *(long*)_Capacity -= 1L;
+        *_Capacity -= 1uL;
         return (sbyte*)ptr;
     }
 
     internal static unsafe void AssignCharPointer(sbyte** _Obj, sbyte** value)
     {
-        *(long*)_Obj = *(long*)value;
+        *_Obj = *value;
     }
 
     internal static unsafe char** ForwardWideCharPointer(char** _Val)
@@ -1521,7 +1520,7 @@ internal partial class Module1
 
     internal static unsafe int* AllocateIntsFor(std.allocator_int* _Al, ulong* _Count)
     {
-        return AllocateInts(_Al, (ulong)(*(long*)_Count));
+        return AllocateInts(_Al, *_Count);
     }
 
     internal static unsafe int* UnfancyInt(int* _Ptr)
@@ -1536,12 +1535,12 @@ internal partial class Module1
 
     internal static unsafe int* DereferenceIntPointer(int** _It)
     {
-        return (int*)*(long*)_It;
+        return *_It;
     }
 
     internal static unsafe char* AllocateWideCharsFor(std.allocator_wchar* _Al, ulong* _Count)
     {
-        return AllocateWideChars(_Al, (ulong)(*(long*)_Count));
+        return AllocateWideChars(_Al, *_Count);
     }
 
     internal static unsafe char** MoveWideCharPointer(char** _Arg)
@@ -1551,7 +1550,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* AllocateCharsFor(std.allocator_char* _Al, ulong* _Count)
     {
-        var num = (ulong)(*(long*)_Count);
+        var num = *_Count;
         void* ptr;
         if (num >= 4096uL) {
             ptr = AllocateLargeBlock(num);
@@ -1631,7 +1630,7 @@ internal partial class Module1
 
     internal static unsafe int* LoadIntPointer(int** _Val)
     {
-        return (int*)*(long*)_Val;
+        return *_Val;
     }
 
     internal static ulong IntBytes(ulong _Count)
@@ -1955,7 +1954,7 @@ internal partial class Module1
 
     internal static unsafe void AssignWideCharPointer(char** _Obj, char** value)
     {
-        *(long*)_Obj = *(long*)value;
+        *_Obj = *value;
     }
 
     [SpecialName]
@@ -2059,7 +2058,7 @@ internal partial class Module1
 
     internal static unsafe char* DereferenceWideCharPointer(char** _It)
     {
-        return (char*)*(long*)_It;
+        return *_It;
     }
 
     internal static unsafe void DestroyWideStringIteratorRange(std.wstring_iterator* _First, std.wstring_iterator* _Last)
@@ -2134,12 +2133,12 @@ internal partial class Module1
 
     internal static unsafe DISPLAYCONFIG_MODE_INFO* AllocateModeInfosFor(std.allocator_mode_info* _Al, ulong* _Count)
     {
-        return AllocateModeInfos(_Al, (ulong)(*(long*)_Count));
+        return AllocateModeInfos(_Al, *_Count);
     }
 
     internal static unsafe DISPLAYCONFIG_PATH_INFO* AllocatePathInfosFor(std.allocator_path_info* _Al, ulong* _Count)
     {
-        return AllocatePathInfos(_Al, (ulong)(*(long*)_Count));
+        return AllocatePathInfos(_Al, *_Count);
     }
 
     internal static unsafe void ReleaseModeInfoStorage(std.mode_info_storage* self)
@@ -2242,7 +2241,7 @@ internal partial class Module1
 
     internal static unsafe tagRECT* AllocateRectsFor(std.allocator_rect* _Al, ulong* _Count)
     {
-        return AllocateRects(_Al, (ulong)(*(long*)_Count));
+        return AllocateRects(_Al, *_Count);
     }
 
     internal static unsafe tagRECT* UnfancyRect(tagRECT* _Ptr)
@@ -2252,17 +2251,17 @@ internal partial class Module1
 
     internal static unsafe tagRECT* DereferenceRectPointer(tagRECT** _It)
     {
-        return (tagRECT*)*(long*)_It;
+        return *_It;
     }
 
     internal static unsafe void ConstructMonitorPointer(HMONITOR__** _Obj, HMONITOR__** value)
     {
-        *(long*)_Obj = *(long*)value;
+        *_Obj = *value;
     }
 
     internal static unsafe HMONITOR__** AllocateMonitorsFor(std.allocator_monitor* _Al, ulong* _Count)
     {
-        return AllocateMonitors(_Al, (ulong)(*(long*)_Count));
+        return AllocateMonitors(_Al, *_Count);
     }
 
     internal static unsafe HMONITOR__** UnfancyMonitor(HMONITOR__** _Ptr)
@@ -2272,12 +2271,12 @@ internal partial class Module1
 
     internal static unsafe void ConstructMonitorInPlace(std.allocator_monitor* __unnamed000, HMONITOR__** _Ptr, HMONITOR__** value)
     {
-        *(long*)_Ptr = *(long*)value;
+        *_Ptr = *value;
     }
 
     internal static unsafe HMONITOR__** DereferenceMonitorPointer(HMONITOR__*** _It)
     {
-        return (HMONITOR__**)*(long*)_It;
+        return *_It;
     }
 
     internal static unsafe std.allocator_wchar* MoveWideStringAllocator(std.allocator_wchar* _Arg)
@@ -2365,7 +2364,7 @@ internal partial class Module1
 
     internal static unsafe tagRECT* LoadRectPointer(tagRECT** _Val)
     {
-        return (tagRECT*)*(long*)_Val;
+        return *_Val;
     }
 
     internal static unsafe HMONITOR__** ForwardMonitorValue(HMONITOR__** _Val)
@@ -2380,7 +2379,7 @@ internal partial class Module1
 
     internal static unsafe HMONITOR__** LoadMonitorPointer(HMONITOR__*** _Val)
     {
-        return (HMONITOR__**)*(long*)_Val;
+        return *_Val;
     }
 
     internal static ulong RectBytes(ulong _Count)
@@ -2411,7 +2410,7 @@ internal partial class Module1
 
     internal static unsafe void ConstructMonitorValue(std.allocator_monitor* __unnamed000, HMONITOR__** _Ptr, HMONITOR__** value)
     {
-        *(long*)_Ptr = *(long*)value;
+        *_Ptr = *value;
     }
 
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -2444,8 +2443,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool __scrt_is_safe_for_managed_code()
     {
-        var largeInteger = __scrt_native_dllmain_reason;
-        return largeInteger != 0u && largeInteger != 1u;
+        var reason = __scrt_native_dllmain_reason;
+        return reason != 0u && reason != 1u;
     }
 
     [SecuritySafeCritical]
@@ -2465,7 +2464,7 @@ internal partial class Module1
         } else {
             result = 1;
         }
-        return (byte)result != 0;
+        return result != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -2552,9 +2551,9 @@ internal partial class Module1
         if (startupState == 0 || Interlocked.Exchange(ref exitLatch, 1) != 0) {
             return;
         }
-        var flag = Interlocked.Decrement(ref moduleLoadCount) == 0;
+        var isLastModule = Interlocked.Decrement(ref moduleLoadCount) == 0;
         RunAppExitCallback();
-        if (flag) {
+        if (isLastModule) {
             UninitializeDefaultDomain();
         }
     }
@@ -2565,9 +2564,9 @@ internal partial class Module1
     internal static unsafe void CleanupOnLoadFailure(CrtImplementationDetails.LanguageSupport* self, Exception innerException)
     {
         try {
-            var flag = Interlocked.Decrement(ref moduleLoadCount) == 0;
+            var isLastModule = Interlocked.Decrement(ref moduleLoadCount) == 0;
             RunAppExitCallback();
-            if (flag) {
+            if (isLastModule) {
                 UninitializeDefaultDomain();
             }
         } catch (Exception nestedException) {
@@ -2593,17 +2592,17 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void LoadCppModule(CrtImplementationDetails.LanguageSupport* self)
     {
-        bool flag = false;
+        bool isCounted = false;
         try {
             SetErrorMessage((gcroot*)self, "The C++ module failed to load.\n");
             try {
             } finally {
                 Interlocked.Increment(ref moduleLoadCount);
-                flag = true;
+                isCounted = true;
             }
             LoadCppModuleCore(self);
         } catch (Exception innerException) {
-            if (flag) {
+            if (isCounted) {
                 CleanupOnLoadFailure(self, innerException);
             }
             ThrowModuleLoadException(GetErrorMessage((gcroot*)self), innerException);
@@ -2650,8 +2649,7 @@ internal partial class Module1
         if (moduleHandleToken == null) {
             return null;
         }
-        var value = new IntPtr(moduleHandleToken);
-        return (ValueType)GCHandle.FromIntPtr(value);
+        return GCHandle.FromIntPtr(new IntPtr(moduleHandleToken));
     }
 
     [DebuggerStepThrough]
@@ -2751,11 +2749,9 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe int _initatexit_m()
     {
-        bool flag = true;
         int result = 0;
-        if (IncrementAndCheck() == flag) {
-            IntPtr intPtr = Marshal.AllocHGlobal(256);
-            __onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+        if (IncrementAndCheck()) {
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(Marshal.AllocHGlobal(256).ToPointer());
             __onexitend_m = __onexitbegin_m;
             __exit_list_size = 32uL;
             result = 1;
@@ -2767,10 +2763,8 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe int _initatexit_app_domain()
     {
-        bool expected = true;
-        if (IncrementAndCheck() == expected) {
-            IntPtr intPtr = Marshal.AllocHGlobal(256);
-            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+        if (IncrementAndCheck()) {
+            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(Marshal.AllocHGlobal(256).ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32uL;
         }
