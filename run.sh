@@ -26,5 +26,7 @@ dotnet publish "$project" -c Release -r "$rid" --self-contained -o "$out" -nolog
 
 prefix=$(mktemp -d)
 trap '"${wine%/*}/wineserver" -w; rm -rf "$prefix"' EXIT
-export WINEPREFIX="$prefix" WINEDEBUG=-all WINEDLLOVERRIDES="winedbg.exe=d"
+# .NET's write-xor-execute code mapping makes the runtime fail now and then under Wine (an internal CLR
+# error when the finalizer frees a dynamic method's code), so it is turned off here.
+export WINEPREFIX="$prefix" WINEDEBUG=-all WINEDLLOVERRIDES="winedbg.exe=d" DOTNET_EnableWriteXorExecute=0
 xvfb-run -a -s "-screen 0 1024x768x24" "$wine" "$out/$program" "$@"
